@@ -1,0 +1,110 @@
+[System.Serializable()]
+public class HighScoreTable : UnityEngine.MonoBehaviour {
+	public bool convertToTime;
+	public string[] positions;
+	public string[] names;
+	public string[] scores;
+	public UnityEngine.GUIStyle yourHighScoreStyle;
+	private int maxCount = 10;
+	private int index;
+	private LocalHighScore localHighScore;
+	private bool dataSet;
+	private string yourHighScore;
+
+	public void Start() {
+		localHighScore = new LocalHighScore();
+		positions = new string[this.maxCount];
+		names = new string[this.maxCount];
+		scores = new string[this.maxCount];
+		index = 0;
+		ClearScores();
+		return;
+	}
+
+	public void SetTable(int level) {
+		ClearScores();
+		localHighScore.SetData(level);
+		// The player's best is read for GameManager's current level, not for the level argument.
+		float _score = GameManager.GetInstance().GetHighScore(GameManager.GetInstance().GetLevel(), convertToTime);
+		yourHighScore = _score.ToString();
+		if (convertToTime) yourHighScore = GameManager.GetTimeFormated(_score);
+		return;
+	}
+
+	public void Draw() {
+		// The table is parsed on the first Draw after SetTable or ClearScores, because those reset
+		// dataSet.
+		if (!dataSet) {
+			SetPlayerData(localHighScore.scoreData);
+			dataSet = true;
+		}
+		UnityEngine.GUILayout.BeginVertical(new UnityEngine.GUILayoutOption[0]);
+		int i = 0;
+		while (i < maxCount) {
+			UnityEngine.GUILayout.BeginHorizontal(new UnityEngine.GUILayoutOption[0]);
+			// Rows whose name is empty are still opened and closed as horizontal groups, so every
+			// row keeps its place in the layout.
+			if (names[i] != System.String.Empty) {
+				UnityEngine.GUILayout.Label(positions[i], new UnityEngine.GUILayoutOption[]{UnityEngine.GUILayout.Width(18)});
+				UnityEngine.GUILayout.Label(names[i], new UnityEngine.GUILayoutOption[]{UnityEngine.GUILayout.Width(96)});
+				UnityEngine.GUILayout.Label(scores[i], new UnityEngine.GUILayoutOption[]{UnityEngine.GUILayout.Width(80)});
+			}
+			UnityEngine.GUILayout.EndHorizontal();
+			i++;
+		}
+		UnityEngine.GUILayout.BeginHorizontal(new UnityEngine.GUILayoutOption[0]);
+		UnityEngine.GUILayout.Label(MenuStrings.STR_YOUR_BEST, yourHighScoreStyle, new UnityEngine.GUILayoutOption[]{UnityEngine.GUILayout.Width(118)});
+		UnityEngine.GUILayout.Label(yourHighScore, yourHighScoreStyle, new UnityEngine.GUILayoutOption[]{UnityEngine.GUILayout.Width(75)});
+		UnityEngine.GUILayout.EndHorizontal();
+		UnityEngine.GUILayout.EndVertical();
+		return;
+	}
+
+	public void SetPlayerData(string str) {
+		// Each line of the text is "name<TAB>score"; the position shown is the line number plus
+		// one, and lines without exactly one tab are skipped while still using up a position.
+		string[] _dataArray = str.Split("\n"[0]);
+		int i = 0;
+		while (i < UnityScript.Lang.Extensions.get_length(_dataArray)) {
+			if (_dataArray[i].Length > 0) {
+				string[] _scoreName = _dataArray[i].Split("\t"[0]);
+				if (_scoreName.Length == 2) AddPlayerScore(System.String.Empty + (i + 1), _scoreName[0], _scoreName[1]);
+			}
+			i++;
+		}
+		return;
+	}
+
+	public void AddPlayerScore(string position, string name, string score) {
+		// Entries past maxCount (10) are dropped. Only five come from LocalHighScore, so the last
+		// rows stay empty and Draw skips them.
+		if (index < maxCount) {
+			positions[index] = position;
+			names[index] = name;
+			scores[index] = score;
+			if (convertToTime) {
+				// In time mode the stored value is the magic number minus hundredths of a second,
+				// so larger means faster. Converting back gives seconds; for example, magic minus
+				// 9000 turns into 90.
+				float _score = int.Parse(score);
+				float fScore = (GameManager.TIMED_HIGHSCORE_MAGIC_NUMBER - _score) / 100;
+				scores[index] = GameManager.GetTimeFormated(fScore);
+			}
+			index++;
+		}
+		return;
+	}
+
+	public void ClearScores() {
+		int i = 0;
+		while (i < maxCount) {
+			positions[i] = System.String.Empty;
+			names[i] = System.String.Empty;
+			scores[i] = System.String.Empty;
+			i++;
+		}
+		index = 0;
+		dataSet = false;
+		return;
+	}
+}

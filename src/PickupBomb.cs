@@ -1,0 +1,37 @@
+using System;
+using Boo.Lang.Runtime;
+using UnityEngine;
+using UnityScript.Lang;
+
+/// <summary>
+/// Pickup that grants the BOMB ability once, then hides itself.
+/// </summary>
+[System.Serializable]
+public class PickupBomb : ObjectBase
+{
+	public virtual void OnTriggerEnter(Collider other)
+	{
+		var thisScript = this;
+		if (!entered && other.gameObject.tag == "Player")
+		{
+			entered = true;
+			PlayerData.AddPickupItem(Ability.BOMB);
+			thisScript.ImageEffect(other.gameObject.transform.position);
+			thisScript.ParticleEffect();
+			if (GameManager.GetInstance().GetSoundEffects())
+			{
+				this.audio.Play();
+			}
+			enableDistancing = false;
+			this.renderer.enabled = false;
+			// The object lingers 3 seconds so the pickup sound can finish; the script goes at once
+			// so no second trigger scores.
+			UnityEngine.Object.Destroy(this.gameObject, 3);
+			UnityEngine.Object.Destroy(this);
+		}
+	}
+	
+	public override void Main()
+	{
+	}
+}

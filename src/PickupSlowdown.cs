@@ -1,0 +1,66 @@
+using System;
+using System.Collections;
+using Boo.Lang.Runtime;
+using UnityEngine;
+using UnityScript.Lang;
+
+/// <summary>
+/// Bad pickup that caps the ball's spin at a quarter for badTime seconds.
+/// </summary>
+[System.Serializable]
+public class PickupSlowdown : ObjectBase
+{
+	public int badTime;
+	private GameObject ballGameObject;
+	public GameObject effectPrefab;
+	
+	public PickupSlowdown()
+	{
+		badTime = 5;
+	}
+	
+	public virtual void OnTriggerEnter(Collider other)
+	{
+		var thisScript = this;
+		if (!entered && other.gameObject.tag == "Player")
+		{
+			entered = true;
+			ballGameObject = other.gameObject;
+			var shader = (BallShader)other.gameObject.GetComponent(typeof(BallShader));
+			shader.StartCoroutine_Auto(shader.Sick(badTime, Color.blue));
+			var bowlingBall = (BowlingBall)other.gameObject.GetComponent(typeof(BowlingBall));
+			bowlingBall.StartCoroutine_Auto(bowlingBall.emitWobblyParticle(badTime));
+			if (this.audio && GameManager.GetInstance().GetSoundEffects())
+			{
+				this.audio.Play();
+			}
+			if (effectPrefab)
+			{
+				Instantiate(effectPrefab);
+			}
+			enableDistancing = false;
+			this.renderer.enabled = false;
+			StartCoroutine_Auto(thisScript.Slowdown());
+			// Only the collider is removed now; the object must live until Slowdown restores the
+			// cap.
+			UnityEngine.Object.Destroy(RuntimeServices.Coerce(this.collider, typeof(UnityEngine.Object)));
+		}
+	}
+	
+	public virtual IEnumerator Slowdown()
+	{
+		// Saved first so the same value is put back; if another slowdown overlaps, it saves the
+		// already reduced cap.
+		var defaultMaxAngularVelocity = BowlingBall.instance.rigidbody.maxAngularVelocity;
+		// Example: a cap of 28 becomes 7 for the duration.
+		BowlingBall.instance.rigidbody.maxAngularVelocity = defaultMaxAngularVelocity / 4;
+		yield return new WaitForSeconds(badTime);
+		BowlingBall.instance.rigidbody.maxAngularVelocity = defaultMaxAngularVelocity;
+		UnityEngine.Object.Destroy(this.gameObject);
+		yield break;
+	}
+	
+	public override void Main()
+	{
+	}
+}

@@ -1,0 +1,25 @@
+using System;
+using Boo.Lang.Runtime;
+using UnityEngine;
+using UnityScript.Lang;
+
+/// <summary>
+/// Removes only this script on first player contact, so later contacts do nothing.
+/// </summary>
+[System.Serializable]
+public class RaccoonEnterTrigger : MonoBehaviour
+{
+	public RaccoonFly raccoon;
+	
+	public virtual void OnTriggerEnter(Collider other)
+	{
+		if (other.gameObject.tag == "Player")
+		{
+			Destroy(this);
+		}
+	}
+	
+	public virtual void Main()
+	{
+	}
+}
