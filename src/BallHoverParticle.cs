@@ -6,7 +6,7 @@ public class BallHoverParticle : UnityEngine.MonoBehaviour
 	public float hoverTime = 5;
 	public UnityEngine.GameObject hoverPlane;
 	[UnityEngine.HideInInspector]
-	public HoverPlane matchHover;
+	public TerrainShadow matchHover;
 	
 	public void Start ()
 	{
@@ -14,7 +14,7 @@ public class BallHoverParticle : UnityEngine.MonoBehaviour
 		
 		//Instantiating a plane prefab underneath for decals
 		UnityEngine.GameObject tempPlane = (UnityEngine.GameObject)UnityEngine.Object.Instantiate (hoverPlane);
-		matchHover = (HoverPlane)tempPlane.GetComponent("HoverPlane");
+		matchHover = (TerrainShadow)tempPlane.GetComponent("TerrainShadow");
 		// Requires BowlingBall.instance to exist before this Start runs.
 		matchHover.@object = BowlingBall.instance.gameObject.transform;
 		

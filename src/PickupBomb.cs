@@ -15,7 +15,7 @@ public class PickupBomb : ObjectBase
 		if (!entered && other.gameObject.tag == "Player")
 		{
 			entered = true;
-			PlayerData.AddPickupItem(Ability.BOMB);
+			PlayerData.AddPickupItem((int)ePickupItems.ITEM_BOMB);
 			thisScript.ImageEffect(other.gameObject.transform.position);
 			thisScript.ParticleEffect();
 			if (GameManager.GetInstance().GetSoundEffects())

@@ -24,7 +24,7 @@ public class PickupGrow : ObjectBase
 		if (!entered && other.gameObject.tag == "Player")
 		{
 			entered = true;
-			PlayerData.AddPickupItem(Ability.GROW, scaleToSize, scaledUpTime, 0);
+			PlayerData.AddPickupItem((int)ePickupItems.ITEM_SCALE, scaleToSize, scaledUpTime, 0);
 			thisScript.ImageEffect(other.gameObject.transform.position);
 			thisScript.ParticleEffect();
 			if (this.audio && GameManager.GetInstance().GetSoundEffects())

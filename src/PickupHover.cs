@@ -22,7 +22,7 @@ public class PickupHover : ObjectBase
 		if (!entered && other.gameObject.tag == "Player")
 		{
 			entered = true;
-			PlayerData.AddPickupItem(Ability.HOVER, hoverTime, 0);
+			PlayerData.AddPickupItem((int)ePickupItems.ITEM_HOVER, hoverTime, 0);
 			thisScript.ImageEffect(other.gameObject.transform.position);
 			thisScript.ParticleEffect();
 			if (GameManager.GetInstance().GetSoundEffects())

@@ -15,7 +15,7 @@ public class PickupJump : ObjectBase
 		if (!entered && other.gameObject.tag == "Player")
 		{
 			entered = true;
-			PlayerData.AddPickupItem(Ability.JUMP);
+			PlayerData.AddPickupItem((int)ePickupItems.ITEM_JUMP);
 			thisScript.ImageEffect(other.gameObject.transform.position);
 			thisScript.ParticleEffect();
 			if (this.audio && GameManager.GetInstance().GetSoundEffects())

@@ -15,7 +15,7 @@ public class PickupSpeedup : ObjectBase
 		if (!entered && other.gameObject.tag == "Player")
 		{
 			entered = true;
-			PlayerData.AddPickupItem(Ability.SPEED);
+			PlayerData.AddPickupItem((int)ePickupItems.ITEM_SPEEDUP);
 			thisScript.ImageEffect(other.gameObject.transform.position);
 			thisScript.ParticleEffect();
 			if (this.audio && GameManager.GetInstance().GetSoundEffects())

@@ -297,7 +297,7 @@ public class PlayerData : MonoBehaviour
         }
     }
 
-    public static void AddPickupItem(int itemType, float[] itemData)
+    public static void AddPickupItem(int itemType, params float[] itemData)
     {
         playerActionItem = itemType;
         int item = playerActionItem;

@@ -1,0 +1,160 @@
+// Plain stand-in for the Unity engine: bodies that keep and integrate their velocities, colliders,
+// overlap queries and the terrain's height map. No gravity, no contacts: collisions and triggers
+// are events that the host sends (Host.Collide, Host.Trigger).
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+	public enum ForceMode { Force, Acceleration, Impulse, VelocityChange }
+
+	public class Collider : Component
+	{
+		public bool enabled = true;
+		public bool isTrigger;
+	}
+
+	public class SphereCollider : Collider
+	{
+		public float radius = 0.5f;
+	}
+
+	public class BoxCollider : Collider { }
+
+	public class Rigidbody : Component
+	{
+		private Vector3 angular;
+		public Vector3 velocity;
+		public bool isKinematic;
+		public float mass = 1;
+		public float maxAngularVelocity = 7;
+
+		public Vector3 angularVelocity
+		{
+			get { return angular; }
+			set { angular = value.magnitude > maxAngularVelocity ? value.normalized * maxAngularVelocity : value; }
+		}
+
+		public Vector3 position { get { return transform.position; } set { transform.position = value; } }
+
+		private Vector3 Change(Vector3 amount, ForceMode mode)
+		{
+			switch (mode)
+			{
+				case ForceMode.Force: return amount * (Time.fixedDeltaTime / mass);
+				case ForceMode.Acceleration: return amount * Time.fixedDeltaTime;
+				case ForceMode.Impulse: return amount / mass;
+				default: return amount;
+			}
+		}
+
+		public void AddForce(Vector3 force, ForceMode mode)
+		{
+			if (!isKinematic) velocity += Change(force, mode);
+		}
+
+		public void AddForce(Vector3 force) { AddForce(force, ForceMode.Force); }
+
+		public void AddTorque(Vector3 torque, ForceMode mode)
+		{
+			if (!isKinematic) angularVelocity = angular + Change(torque, mode);
+		}
+
+		/// <summary>Pushes the body away from the centre, more the nearer it is; nothing beyond the radius.</summary>
+		public void AddExplosionForce(float explosionForce, Vector3 explosionPosition, float explosionRadius, float upwardsModifier)
+		{
+			Vector3 from = explosionPosition - Vector3.up * upwardsModifier;
+			Vector3 offset = transform.position - from;
+			float distance = (transform.position - explosionPosition).magnitude;
+			if (distance > explosionRadius) return;
+			AddForce(offset.normalized * (explosionForce * (1 - distance / explosionRadius)), ForceMode.Force);
+		}
+
+		public void Sleep()
+		{
+			velocity = Vector3.zero;
+			angular = Vector3.zero;
+		}
+
+		internal void Step(float dt)
+		{
+			if (isKinematic || destroyed) return;
+			transform.position += velocity * dt;
+			float degrees = angular.magnitude * dt * Mathf.Rad2Deg;
+			if (degrees > 0) transform.rotation = Quaternion.AngleAxis(degrees, angular.normalized) * transform.rotation;
+		}
+	}
+
+	public struct ContactPoint
+	{
+		public Vector3 point { get; internal set; }
+	}
+
+	public class Collision
+	{
+		internal Collision(GameObject other, Vector3 relative, Vector3 point)
+		{
+			gameObject = other;
+			relativeVelocity = relative;
+			contacts = new[] { new ContactPoint { point = point } };
+		}
+
+		public GameObject gameObject { get; private set; }
+		public Vector3 relativeVelocity { get; private set; }
+		public ContactPoint[] contacts { get; private set; }
+	}
+
+	public struct RaycastHit
+	{
+		public Vector3 point { get; set; }
+	}
+
+	public static class Physics
+	{
+		public static Vector3 gravity = new Vector3(0, -9.81f, 0);
+
+		/// <summary>The enabled colliders whose position lies within the radius.</summary>
+		public static Collider[] OverlapSphere(Vector3 position, float radius)
+		{
+			List<Collider> found = new List<Collider>();
+			foreach (GameObject go in Host.Objects)
+				foreach (Component c in go.components)
+					if (c is Collider col && col.enabled && !col.destroyed && (col.transform.position - position).magnitude <= radius)
+						found.Add(col);
+			return found.ToArray();
+		}
+
+		// No geometry is simulated, so rays and lines find nothing.
+		public static bool Raycast(Vector3 origin, Vector3 direction, float distance, int layerMask) { return false; }
+
+		public static bool Linecast(Vector3 start, Vector3 end, out RaycastHit hitInfo, int layerMask)
+		{
+			hitInfo = new RaycastHit();
+			return false;
+		}
+	}
+
+	public class Terrain : Behaviour
+	{
+		/// <summary>Heights in world units above the terrain's position, rows along z, columns along x.</summary>
+		public float[,] heights = new float[1, 1];
+		/// <summary>The terrain's extent along x and z from its position.</summary>
+		public Vector3 size = new Vector3(100, 0, 100);
+
+		public static Terrain activeTerrain { get { return (Terrain)Host.FindObjectOfType(typeof(Terrain)); } }
+
+		/// <summary>The height under the point, relative to the terrain's position, sampled bilinearly.</summary>
+		public float SampleHeight(Vector3 worldPosition)
+		{
+			Vector3 local = worldPosition - transform.position;
+			int rows = heights.GetLength(0), columns = heights.GetLength(1);
+			float u = Mathf.Clamp01(local.x / size.x) * (columns - 1);
+			float v = Mathf.Clamp01(local.z / size.z) * (rows - 1);
+			int x0 = (int)u, z0 = (int)v;
+			int x1 = System.Math.Min(x0 + 1, columns - 1), z1 = System.Math.Min(z0 + 1, rows - 1);
+			float fx = u - x0, fz = v - z0;
+			float near = Mathf.Lerp(heights[z0, x0], heights[z0, x1], fx);
+			float far = Mathf.Lerp(heights[z1, x0], heights[z1, x1], fx);
+			return Mathf.Lerp(near, far, fz);
+		}
+	}
+}
