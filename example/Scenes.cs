@@ -234,7 +234,7 @@ public static class Scenes
 
 		// Per-run state and the cannon it rebuilds on each respawn.
 		GameObject cannonPrefab = Host.Prefab(BuildCannon("Cannon"));
-		GameObject cannon = (GameObject)UnityEngine.Object.Instantiate(cannonPrefab, OnGround(0, 300, 1), Quaternion.identity);
+		GameObject cannon = (GameObject)UnityEngine.Object.Instantiate(cannonPrefab, OnGround(0, 300, 1), Quaternion.Euler(0, 45, 0));
 		cannon.name = "Cannon";
 		GameObject playerDataObject = Make("PlayerData");
 		Sound(playerDataObject, "achievement", 1);
@@ -340,10 +340,11 @@ public static class Scenes
 		// The raccoon cannon carries the raccoon that rides the ball after the shot.
 		GameObject raccoonCannon = BuildCannon("RaccoonCannon");
 		raccoonCannon.transform.position = OnGround(10, 330, 1);
+		raccoonCannon.transform.rotation = Quaternion.Euler(0, 45, 0);
 		RaccoonCannon raccoonCannonScript = raccoonCannon.AddComponent<RaccoonCannon>();
 		raccoonCannonScript.canonBarrel = raccoonCannon.transform.Find("Base").Find("Barrel");
 		raccoonCannonScript.matchBarrel = Make("RaccoonAim", raccoonCannon).transform;
-		raccoonCannonScript.matchBarrel.rotation = Quaternion.Euler(-45, 0, 0);
+		raccoonCannonScript.matchBarrel.rotation = Quaternion.Euler(30, 45, 0);
 		GameObject raccoon = Make("Raccoon", OnGround(11, 330, 1));
 		raccoon.AddComponent<MeshRenderer>();
 		Animation raccoonAnimation = raccoon.AddComponent<Animation>();
@@ -476,7 +477,10 @@ public static class Scenes
 		Cannon cannon = root.AddComponent<Cannon>();
 		GameObject turn = Make("Base", root);
 		GameObject barrel = Make("Barrel", turn);
+		// The barrel's axis is its up axis: the cannon fires along it, and the trajectory line looks along it.
+		cannon.directionVect = Vector3.up;
 		GameObject line = Make("Trajectory", barrel);
+		line.transform.localRotation = Quaternion.Euler(-90, 0, 0);
 		TrajectoryRenderer trajectory = line.AddComponent<TrajectoryRenderer>();
 		trajectory.sightLine = line.AddComponent<LineRenderer>();
 		trajectory.cannonScript = cannon;
@@ -484,7 +488,7 @@ public static class Scenes
 		marker.AddComponent<MeshRenderer>();
 		trajectory.targetMarker = marker.transform;
 		GameObject target = Make("Target", root);
-		target.transform.rotation = Quaternion.Euler(-30, 0, 0);
+		target.transform.rotation = Quaternion.Euler(40, 0, 0);
 		GameObject cameraRotate = Make("CameraRotate", root);
 		cannon.barrelTransform = barrel.transform;
 		cannon.baseTransform = turn.transform;

@@ -49,14 +49,14 @@ public class RaccoonFly : MonoBehaviour
 	{ 
 		animation[ANIMATION_AMBIENT].wrapMode = WrapMode.Loop;
 		animation[ANIMATION_WAVE].wrapMode = WrapMode.PingPong;
-		animation[ANIMATION_CANNON_SIT_JUMP].wrapMode = WrapMode.Loop;
+		animation[ANIMATION_CANNON_SIT_JUMP].wrapMode = WrapMode.Once;
 		animation[ANIMATION_TURN_LEFT_LOOP].wrapMode = WrapMode.PingPong;
 		animation[ANIMATION_TURN_RIGHT_LOOP].wrapMode = WrapMode.PingPong;
 		animation[ANIMATION_TURN_INDICATE_LEFT].wrapMode = WrapMode.Loop;
 		animation[ANIMATION_TURN_INDICATE_RIGHT].wrapMode = WrapMode.Loop;
 		animation[ANIMATION_CANNON_FLY].wrapMode = WrapMode.PingPong;
 		animation[ANIMATION_CANNON_JUMPOFF].wrapMode = WrapMode.Loop;
-		animation[ANIMATION_CANNON_EXIT].wrapMode = WrapMode.Loop; 
+		animation[ANIMATION_CANNON_EXIT].wrapMode = WrapMode.Once; 
 		
 		animation.Play(ANIMATION_WAVE);
 	}
@@ -87,7 +87,7 @@ public class RaccoonFly : MonoBehaviour
 	
 	public bool IsRaccoonInCannon()
 	{
-		// True once the sit-jump loop has stopped, so it reads false while the sit-jump still
+		// True once the sit-jump has played out, so it reads false while the sit-jump still
 		// plays.
 		bool result = !animation.IsPlaying(ANIMATION_CANNON_SIT_JUMP);
 		return result;
@@ -101,8 +101,8 @@ public class RaccoonFly : MonoBehaviour
 		animation.Stop();
 		animation.Play(ANIMATION_CANNON_EXIT);
 		
-		// ANIMATION_CANNON_EXIT is set to Loop in Start, so this wait only ends if that clip is
-		// stopped or replaced elsewhere.
+		// ANIMATION_CANNON_EXIT plays once, so this wait ends when that clip has played out or is
+		// replaced elsewhere.
 		while(animation.IsPlaying(ANIMATION_CANNON_EXIT))
 			yield return null;
 		
