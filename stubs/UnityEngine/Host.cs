@@ -463,14 +463,11 @@ namespace UnityEngine
 		public static float time { get { return Host.time; } }
 		public static float timeSinceLevelLoad { get { return Host.timeSinceLevelLoad; } }
 		public static float fixedDeltaTime { get { return 0.02f; } }
-		public static float realtimeSinceStartup { get { return Host.realTime; } }
-		public static int frameCount { get { return Host.frame; } }
 		public static float timeScale { get { return Host.timeScale; } set { Host.timeScale = value; } }
 	}
 
 	public static class Application
 	{
-		public static string loadedLevelName { get { return Host.SceneName; } }
 		public static void LoadLevel(string name) { Host.LoadLevel(name); }
 		public static void LoadLevel(int index) { Host.LoadLevel(index); }
 		public static bool CanStreamedLevelBeLoaded(string name) { return Host.HasScene(name); }

@@ -73,15 +73,6 @@ namespace UnityEngine
 			Host.Register(this);
 		}
 
-		internal GameObject(string name, bool register)
-		{
-			this.name = name;
-			ownTransform = new Transform();
-			ownTransform.owner = this;
-			components.Add(ownTransform);
-			if (register) Host.Register(this);
-		}
-
 		public Transform transform { get { return ownTransform; } }
 		public GameObject gameObject { get { return this; } }
 

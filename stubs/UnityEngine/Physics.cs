@@ -52,8 +52,6 @@ namespace UnityEngine
 			if (!isKinematic) velocity += Change(force, mode);
 		}
 
-		public void AddForce(Vector3 force) { AddForce(force, ForceMode.Force); }
-
 		public void AddTorque(Vector3 torque, ForceMode mode)
 		{
 			if (!isKinematic) angularVelocity = angular + Change(torque, mode);
