@@ -117,13 +117,13 @@ public static class Scenes
 		GameObject music = Make("MenuMusic");
 		Sound(music, "menuMusic", 120, true);
 
-		// Ten platforms on a ring, 36 degrees apart, turned by the carousel.
+		// Ten platforms on a ring, 36 degrees apart the way the carousel turns, so the chosen one comes to (0, 0, -10).
 		GameObject ring = Make("Carousel");
 		Carousel carousel = ring.AddComponent<Carousel>();
 		carousel.levelObjects = new GameObject[Levels.Length];
 		for (int i = 0; i < Levels.Length; i++)
 		{
-			float angle = -Carousel.ROTATE_AMOUNT * i * Mathf.Deg2Rad;
+			float angle = Carousel.ROTATE_AMOUNT * i * Mathf.Deg2Rad;
 			GameObject platform = Make("Platform" + (i + 1), new Vector3(10 * Mathf.Sin(angle), 0, -10 * Mathf.Cos(angle)), ring);
 			platform.AddComponent<MeshRenderer>();
 			carousel.levelObjects[i] = platform;

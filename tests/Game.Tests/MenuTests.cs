@@ -8,6 +8,13 @@ public class MenuTests : GameTest
 
 	private static float Yaw { get { return Find("Carousel").transform.eulerAngles.y; } }
 
+	/// <summary>The level's platform stands at the front of the ring, (0, y, -10).</summary>
+	private static bool InFront(int level)
+	{
+		Vector3 position = Find("Carousel/Platform" + level).transform.position;
+		return Mathf.Abs(position.x) < 0.01f && Mathf.Abs(position.z + 10) < 0.01f;
+	}
+
 	private static bool Selected(int index) { return Shown("Toolbar [dot] selected=" + index + " of 10"); }
 
 	/// <summary>Loads the menu and waits out the carousel's reset sequence.</summary>
@@ -55,6 +62,7 @@ public class MenuTests : GameTest
 		Seconds(0.6f);
 		Assert.True(Selected(1));
 		Assert.Equal(36, Yaw, 1);
+		Assert.True(InFront(2));
 		Click("right");
 		Seconds(0.6f);
 		Assert.True(Selected(2));
@@ -65,6 +73,7 @@ public class MenuTests : GameTest
 		Seconds(0.6f);
 		Assert.True(Selected(6));
 		Assert.Equal(216, Yaw, 1);
+		Assert.True(InFront(7));
 		Click("left");
 		Seconds(0.6f);
 		Assert.True(Selected(5));
@@ -80,6 +89,7 @@ public class MenuTests : GameTest
 		Seconds(0.6f);
 		Assert.True(Selected(9));
 		Assert.Equal(324, Yaw, 1);
+		Assert.True(InFront(10));
 		Click("right");
 		Seconds(0.6f);
 		Assert.True(Selected(0));
@@ -105,6 +115,7 @@ public class MenuTests : GameTest
 		Seconds(0.6f);
 		Assert.True(Selected(1));
 		Assert.Equal(36, Yaw, 1);
+		Assert.True(InFront(2));
 	}
 
 	[Fact]
@@ -141,6 +152,7 @@ public class MenuTests : GameTest
 		Assert.True(Get<GUITexture>("Background/LevelPicture3").enabled);
 		Assert.False(Get<GUITexture>("Background/MenuPicture").enabled);
 		Assert.Equal(3, Find("Carousel/Platform3").transform.position.y, 3);
+		Assert.True(InFront(3));
 		Assert.Equal(-10, Find("Carousel/Platform1").transform.position.y, 3);
 		Assert.Empty(Host.Errors);
 	}
