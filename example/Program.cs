@@ -6,7 +6,7 @@ using UnityEngine;
 
 /// <summary>
 /// The start: does the host's part. It registers the scenes, loads scene 0 and runs one command a
-/// line from standard input ('#' starts a comment) until the input ends.
+/// line from standard input ('#' at the start or after a space starts a comment) until the input ends.
 /// </summary>
 public static class Program
 {
@@ -17,7 +17,9 @@ public static class Program
 		string line;
 		while ((line = Console.ReadLine()) != null)
 		{
+			// A comment starts at a '#' that begins the line or follows a space, so "Name#2" stays a name.
 			int hash = line.IndexOf('#');
+			while (hash > 0 && !char.IsWhiteSpace(line[hash - 1])) hash = line.IndexOf('#', hash + 1);
 			string text = (hash >= 0 ? line.Substring(0, hash) : line).Trim();
 			if (text.Length == 0) continue;
 			int errors = Host.Errors.Count;
@@ -87,7 +89,7 @@ public static class Program
 		}
 	}
 
-	/// <summary>Position, rotation, scale, velocity and what is enabled or playing.</summary>
+	/// <summary>Position, rotation, scale, velocity, what is enabled or playing, a GUIText's text and a GUITexture's alpha.</summary>
 	public static string Describe(GameObject go)
 	{
 		Transform t = go.transform;
@@ -99,6 +101,8 @@ public static class Program
 			string part = c.GetType().Name;
 			if (c is Behaviour b && !b.enabled || c is Renderer r && !r.enabled || c is Collider col && !col.enabled) part += " off";
 			if (c is AudioSource a && a.isPlaying) part += " playing";
+			if (c is GUIText guiText) part += " \"" + guiText.text + "\"";
+			if (c is GUITexture guiTexture) part += " alpha=" + guiTexture.color.a.ToString("0.###", CultureInfo.InvariantCulture);
 			if (c is Animation anim)
 				foreach (AnimationState state in anim)
 					if (state.enabled) part += " playing " + state.name;

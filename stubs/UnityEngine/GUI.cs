@@ -1,5 +1,5 @@
 // Part of the plain stand-in for the Unity engine: the immediate-mode GUI.
-// It draws nothing; it writes a transcript of what was drawn and answers with the input the host queued.
+// It draws nothing; it writes a transcript of what was drawn (with GUI.color's alpha where below 1) and answers with the input the host queued.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -268,6 +268,7 @@ namespace UnityEngine
 				sb.Append(" @(").Append(Num(r.x + o.x)).Append(", ").Append(Num(r.y + o.y)).Append(", ")
 					.Append(Num(r.width)).Append(", ").Append(Num(r.height)).Append(')');
 			}
+			if (GUI.color.a < 1f) sb.Append(" alpha=").Append(GUI.color.a.ToString("0.###", CultureInfo.InvariantCulture));
 			current.Add(sb.ToString());
 		}
 	}

@@ -418,7 +418,12 @@ namespace UnityEngine
 		{
 			foreach (GameObject go in objects.ToArray())
 				foreach (Component c in go.components.ToArray())
-					if (c is MonoBehaviour mb && mb.started && mb.enabled && !mb.destroyed) Call(mb, message);
+					if (c is MonoBehaviour mb && mb.started && mb.enabled && !mb.destroyed)
+					{
+						// Each script's OnGUI starts with an untinted GUI.color.
+						if (message == "OnGUI") GUI.color = Color.white;
+						Call(mb, message);
+					}
 		}
 
 		// ---- input ----
