@@ -193,10 +193,11 @@ public static class Scenes
 		terrain.heights = new float[,] { { Ground(0), Ground(0) }, { Ground(1000), Ground(1000) } };
 
 		// The ball, with what it carries and what it makes.
-		GameObject ball = Make("Ball", OnGround(0, 10, 0.5f));
+		// Its radius keeps it within BowlingBall's 0.5 "in the air" height while it rests on the ground.
+		GameObject ball = Make("Ball", OnGround(0, 10, 0.4f));
 		ball.tag = "Player";
 		ball.AddComponent<Rigidbody>();
-		ball.AddComponent<SphereCollider>().radius = 0.5f;
+		ball.AddComponent<SphereCollider>().radius = 0.4f;
 		ball.AddComponent<MeshRenderer>();
 		ball.AddComponent<TrailRenderer>().enabled = false;
 		ball.AddComponent<BallShader>();

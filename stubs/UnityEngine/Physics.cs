@@ -1,6 +1,8 @@
 // Plain stand-in for the Unity engine: bodies that keep and integrate their velocities, colliders,
-// overlap queries and the terrain's height map. No gravity, no contacts: collisions and triggers
-// are events that the host sends (Host.Collide, Host.Trigger).
+// overlap queries and the terrain's height map. A body with a solid sphere collider over the active
+// terrain falls under gravity, is held on the terrain's surface and, while there, rolls as its spin
+// gives; every other body has no gravity. No contacts: collisions and triggers are events that the
+// host sends (Host.Collide, Host.Trigger).
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -73,12 +75,36 @@ namespace UnityEngine
 			angular = Vector3.zero;
 		}
 
+		/// <summary>How fast a rolling body's velocity along the ground is drawn to what its spin gives, per second.</summary>
+		private const float Grip = 10;
+
 		internal void Step(float dt)
 		{
 			if (isKinematic || destroyed) return;
+			SphereCollider sphere = GetComponent<SphereCollider>();
+			Terrain terrain = Terrain.activeTerrain;
+			bool rolls = sphere && sphere.enabled && !sphere.isTrigger && terrain;
+			if (rolls) velocity += Physics.gravity * dt;
 			transform.position += velocity * dt;
+			if (rolls) Roll(terrain, sphere.radius * transform.localScale.x, dt);
 			float degrees = angular.magnitude * dt * Mathf.Rad2Deg;
 			if (degrees > 0) transform.rotation = Quaternion.AngleAxis(degrees, angular.normalized) * transform.rotation;
+		}
+
+		/// <summary>On or under the surface: lifts the body onto it, takes away velocity into the ground and draws
+		/// the velocity along it towards spin × normal × radius.</summary>
+		private void Roll(Terrain terrain, float radius, float dt)
+		{
+			Vector3 p = transform.position;
+			float ground = terrain.SampleHeight(p) + terrain.transform.position.y;
+			if (p.y > ground + radius + 0.001f) return;
+			transform.position = new Vector3(p.x, ground + radius, p.z);
+			Vector3 normal = terrain.Normal(p);
+			float into = Vector3.Dot(velocity, normal);
+			if (into < 0) velocity -= normal * into;
+			Vector3 along = velocity - normal * Vector3.Dot(velocity, normal);
+			Vector3 rolling = Vector3.Cross(angular, normal) * radius;
+			velocity += (rolling - along) * Mathf.Min(1, Grip * dt);
 		}
 	}
 
@@ -139,6 +165,15 @@ namespace UnityEngine
 		public Vector3 size = new Vector3(100, 0, 100);
 
 		public static Terrain activeTerrain { get { return (Terrain)Host.FindObjectOfType(typeof(Terrain)); } }
+
+		/// <summary>The surface's unit normal under the point, from heights half a unit to either side.</summary>
+		internal Vector3 Normal(Vector3 worldPosition)
+		{
+			Vector3 dx = new Vector3(0.5f, 0, 0), dz = new Vector3(0, 0, 0.5f);
+			float slopeX = SampleHeight(worldPosition + dx) - SampleHeight(worldPosition - dx);
+			float slopeZ = SampleHeight(worldPosition + dz) - SampleHeight(worldPosition - dz);
+			return new Vector3(-slopeX, 1, -slopeZ).normalized;
+		}
 
 		/// <summary>The height under the point, relative to the terrain's position, sampled bilinearly.</summary>
 		public float SampleHeight(Vector3 worldPosition)

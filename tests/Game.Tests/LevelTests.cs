@@ -52,24 +52,28 @@ public class LevelTests : GameTest
 	}
 
 	[Fact]
-	public void BallRollsEveryStepAndHorizontalSteersByControlDirection()
+	public void BallRollsDownTheSlopeAndHorizontalSteersByControlDirection()
 	{
 		StartLevel();
-		Rigidbody body = Find("Ball").rigidbody;
-		BowlingBall ball = Get<BowlingBall>("Ball");
-		Vector3 along = (ball.transform.position - Camera.main.transform.position).normalized;
-		body.angularVelocity = Vector3.zero;
-		Frames(3);
-		Assert.True(body.angularVelocity.magnitude > 1);
-		Assert.Equal(0, Vector3.Dot(body.angularVelocity, along), 1);
+		Transform ball = Find("Ball").transform;
+		Rigidbody body = ball.rigidbody;
+		Vector3 start = ball.position;
+		Seconds(1);
+		Assert.True(ball.position.z > start.z + 1);
+		Assert.True(ball.position.y < start.y - 0.5f);
+		Assert.Equal(start.x, ball.position.x, 2);
 		Host.SetAxis("Horizontal", 1);
-		body.angularVelocity = Vector3.zero;
-		Frames(3);
-		Assert.True(Vector3.Dot(body.angularVelocity, along) < -1);
-		ball.controlDirection = -1;
-		body.angularVelocity = Vector3.zero;
-		Frames(3);
-		Assert.True(Vector3.Dot(body.angularVelocity, along) > 1);
+		Seconds(1);
+		Assert.True(body.velocity.x > 1);
+		Host.SetAxis("Horizontal", -1);
+		Seconds(1);
+		Assert.True(body.velocity.x < -1);
+		// Inverted controls: right steers left.
+		Get<BowlingBall>("Ball").controlDirection = -1;
+		Host.SetAxis("Horizontal", 1);
+		Seconds(1);
+		Assert.True(body.velocity.x < -1);
+		Assert.True(body.velocity.z > 1);
 		Assert.Empty(Host.Errors);
 	}
 

@@ -89,6 +89,11 @@ public class ObjectTests : GameTest
 		Use("Jump");
 		Assert.True(body.velocity.y > 0);
 		Assert.True(Ball.GetComponent<TrailRenderer>().enabled);
+		// It flies, then comes down onto the slope.
+		Seconds(0.2f);
+		Assert.True(Ball.GetComponent<BowlingBall>().distanceFromGround > 0.5f);
+		Seconds(2.5f);
+		Assert.Equal(Ball.GetComponent<SphereCollider>().radius, Ball.GetComponent<BowlingBall>().distanceFromGround, 2);
 		Assert.Empty(Host.Errors);
 	}
 
@@ -229,8 +234,9 @@ public class ObjectTests : GameTest
 	{
 		StartLevel();
 		Find("BoostArrow").transform.rotation = Quaternion.Euler(0, 90, 0);
+		Vector3 before = Ball.rigidbody.velocity;
 		Enter("BoostArrow");
-		Vector3 velocity = Ball.rigidbody.velocity;
+		Vector3 velocity = Ball.rigidbody.velocity - before;
 		Assert.Equal(-15, velocity.z, 3);
 		Assert.Equal(0, velocity.x, 3);
 		Assert.True(Ball.GetComponent<TrailRenderer>().enabled);
@@ -264,7 +270,7 @@ public class ObjectTests : GameTest
 		Key("space");
 		Assert.False(Ball.rigidbody.isKinematic);
 		Assert.True(Vector3.Dot(Ball.rigidbody.velocity.normalized, barrel.up) > 0.999f);
-		Assert.Equal(cannon.power, Ball.rigidbody.velocity.magnitude, 2);
+		Assert.Equal(cannon.power, Ball.rigidbody.velocity.magnitude, 0);
 		Seconds(0.6f);
 		Assert.False(Ball.GetComponent<BowlingBall>().inputActive);
 		Assert.False(Find("Cannon/Base/Barrel/Trajectory"));
@@ -316,11 +322,15 @@ public class ObjectTests : GameTest
 		Seconds(0.2f);
 		Assert.Equal(1, PlayerData.raccoonEnterCount);
 		Assert.Same(Find("RaccoonTree/TreeCamera").transform, follow.positionOnObject);
-		Assert.Equal(Find("RaccoonTree/Seat").transform.position, Ball.transform.position);
 		Assert.False(GameManager.GetInstance().GetAchievement(3, 3));
-		Seconds(1.5f);
+		// The raccoon lifts the ball, held on the seat, then throws it up.
+		Seconds(0.5f);
+		Vector3 seat = Find("RaccoonTree/Seat").transform.position;
+		Assert.Equal(seat, Ball.transform.position);
+		Seconds(0.3f);
+		Assert.True(Ball.transform.position.y > seat.y);
+		Seconds(0.7f);
 		Assert.Null(follow.positionOnObject);
-		Assert.True(Ball.rigidbody.velocity.y > 3);
 		Ball.transform.localScale = Vector3.one * 0.5f;
 		Host.Trigger(secondTree, Ball);
 		Seconds(0.2f);
@@ -397,10 +407,11 @@ public class ObjectTests : GameTest
 		StartLevel();
 		Rigidbody brick = Find("Snowman/Brick1").rigidbody;
 		Assert.True(brick.isKinematic);
+		float ballRise = Ball.rigidbody.velocity.y;
 		Enter("Snowman");
 		Enter("Snowman");
 		Assert.False(brick.isKinematic);
-		Assert.True(brick.velocity.y >= 0.5f);
+		Assert.True(brick.velocity.y >= 0.5f + ballRise * 0.5f);
 		Assert.Equal(50, PlayerData.GetScore());
 		Assert.Empty(Host.Errors);
 	}
@@ -439,7 +450,7 @@ public class ObjectTests : GameTest
 		Seconds(0.4f);
 		Vector3 spawn = Find("PinSet0/SpawnPoint").transform.position;
 		Assert.Equal(spawn.z, Ball.transform.position.z, 2);
-		Assert.Equal(Scenes.Ground(spawn.z) + 0.5f, Ball.transform.position.y, 2);
+		Assert.Equal(Scenes.Ground(spawn.z) + Ball.GetComponent<SphereCollider>().radius, Ball.transform.position.y, 2);
 		Assert.Equal(1, PlayerData.runNumber);
 		GameObject newCannon = Get<PlayerData>("PlayerData").cannonRespawn[0];
 		Assert.NotSame(oldCannon, newCannon);
