@@ -188,6 +188,8 @@ public static class Scenes
 	{
 		GameObject terrainObject = Make("Terrain", new Vector3(-100, 0, 0));
 		terrainObject.tag = "Terrain";
+		// Layer 10 is where the cannon's trajectory shows its target marker.
+		terrainObject.layer = 10;
 		Terrain terrain = terrainObject.AddComponent<Terrain>();
 		terrain.size = new Vector3(200, 500, 1000);
 		terrain.heights = new float[,] { { Ground(0), Ground(0) }, { Ground(1000), Ground(1000) } };

@@ -1,8 +1,8 @@
 // Plain stand-in for the Unity engine: bodies that keep and integrate their velocities, colliders,
 // overlap queries and the terrain's height map. A body with a solid sphere collider over the active
 // terrain falls under gravity, is held on the terrain's surface and, while there, rolls as its spin
-// gives; every other body has no gravity. No contacts: collisions and triggers are events that the
-// host sends (Host.Collide, Host.Trigger).
+// gives; every other body has no gravity. Rays and lines hit the terrain alone. No contacts:
+// collisions and triggers are events that the host sends (Host.Collide, Host.Trigger).
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -147,12 +147,35 @@ namespace UnityEngine
 			return found.ToArray();
 		}
 
-		// No geometry is simulated, so rays and lines find nothing.
-		public static bool Raycast(Vector3 origin, Vector3 direction, float distance, int layerMask) { return false; }
+		// The terrain's height map is the only geometry that rays and lines can hit.
+		public static bool Raycast(Vector3 origin, Vector3 direction, float distance, int layerMask)
+		{
+			Vector3 point;
+			return HitsTerrain(origin, origin + direction.normalized * distance, layerMask, out point);
+		}
 
 		public static bool Linecast(Vector3 start, Vector3 end, out RaycastHit hitInfo, int layerMask)
 		{
-			hitInfo = new RaycastHit();
+			Vector3 point;
+			bool hit = HitsTerrain(start, end, layerMask, out point);
+			hitInfo = new RaycastHit { point = point };
+			return hit;
+		}
+
+		/// <summary>Walks the line in steps of at most 0.05 to the first point under the active terrain,
+		/// when the terrain object's layer is in the mask.</summary>
+		private static bool HitsTerrain(Vector3 start, Vector3 end, int layerMask, out Vector3 point)
+		{
+			point = Vector3.zero;
+			Terrain terrain = Terrain.activeTerrain;
+			if (!terrain || (layerMask & (1 << terrain.gameObject.layer)) == 0) return false;
+			int steps = System.Math.Max(1, (int)System.Math.Ceiling((end - start).magnitude / 0.05f));
+			for (int i = 0; i <= steps; i++)
+			{
+				point = Vector3.Lerp(start, end, (float)i / steps);
+				if (point.y <= terrain.SampleHeight(point) + terrain.transform.position.y) return true;
+			}
+			point = Vector3.zero;
 			return false;
 		}
 	}

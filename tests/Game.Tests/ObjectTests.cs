@@ -246,7 +246,7 @@ public class ObjectTests : GameTest
 	// ---- cannons ----
 
 	[Fact]
-	public void CannonHoldsTheBallTurnsToItsTargetLetsThePlayerAimWithinItsLimitsAndFires()
+	public void CannonHoldsTheBallTurnsToItsTargetLetsThePlayerAimWithinItsLimitsShowsTheTargetMarkerAndFires()
 	{
 		StartLevel();
 		Cannon cannon = Get<Cannon>("Cannon");
@@ -267,6 +267,18 @@ public class ObjectTests : GameTest
 		Host.SetAxis("Horizontal", 0);
 		Assert.InRange(barrel.eulerAngles.x, target.eulerAngles.x + cannon.maxBarrelRotateAngle - 2, target.eulerAngles.x + cannon.maxBarrelRotateAngle + 0.5f);
 		Assert.InRange(Find("Cannon/Base").transform.eulerAngles.y, 45 - cannon.maxBaseRotateAngle - 0.5f, 45 - cannon.maxBaseRotateAngle + 2);
+		// Low and left the line doesn't reach the ground within its segments; low and right it does, and the
+		// target marker shows there.
+		Renderer marker = Find("Cannon/TargetMarker").renderer;
+		Assert.False(marker.enabled);
+		Host.SetAxis("Horizontal", 1);
+		Seconds(5);
+		Host.SetAxis("Horizontal", 0);
+		Frames(2);
+		Assert.True(marker.enabled);
+		Vector3 landing = marker.transform.position;
+		Assert.InRange(landing.y - Scenes.Ground(landing.z), -1, 0.01f);
+		Assert.True((landing - barrel.position).magnitude > 7);
 		Key("space");
 		Assert.False(Ball.rigidbody.isKinematic);
 		Assert.True(Vector3.Dot(Ball.rigidbody.velocity.normalized, barrel.up) > 0.999f);
