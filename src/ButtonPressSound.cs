@@ -14,10 +14,12 @@ public class ButtonPressSound : MonoBehaviour
 
 	public void Start()
 	{
-		// The first instance to start is the one that plays. Later copies stay alive but are never
-		// used.
+		// The first instance to start is the one that plays. Later copies, from loading its scene
+		// again, are destroyed.
 		if (!instance)
 			instance = this;
+		else
+			Destroy(gameObject);
 	}
 	
 	public static void Play()

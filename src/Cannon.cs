@@ -306,7 +306,8 @@ public class Cannon : MonoBehaviour
 			//fire!
 			if ( Input.GetKeyDown("space") )
 			{
-				//release ball
+				//release ball, and the cannon takes no more aim or fire input
+				ballLoaded = false;
 				ball.isKinematic = false;
 				
 				//throw ball!
@@ -403,9 +404,9 @@ public class Cannon : MonoBehaviour
 	
 	public void OnGUI()
 	{
-		//pop up arrows key hints on screen when ready
+		//pop up arrows key hints on screen when ready, and fade them out after the shot
 		
-		if ( ballLoaded )
+		if ( ballLoaded  ||  guiFadeDir < 0 )
 		{
 			//fade in
 			guiAlpha += guiFadeDir*Time.deltaTime*guiFadeSpeed;

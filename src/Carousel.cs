@@ -87,9 +87,9 @@ public class Carousel : MonoBehaviour
 			yield return new WaitForSeconds(0.06f);
 			counter = checked(counter + 1);
 		}
-		// After the loop i is back at level, so i - 1 is the last platform dropped; its exact snap
-		// in DropLevel ends this wait.
-		while (levelObjects[RuntimeServices.NormalizeArrayIndex(levelObjects, checked(i - 1))].transform.position.y != dropPosition.position.y)
+		// After the loop i is back at level, so i + 1 (wrapping) is the last platform dropped; its
+		// exact snap in DropLevel ends this wait.
+		while (levelObjects[RuntimeServices.NormalizeArrayIndex(levelObjects, checked(i + 1) % levelObjects.Length)].transform.position.y != dropPosition.position.y)
 		{
 			yield return null;
 		}

@@ -57,13 +57,6 @@ public class GameMenu : MonoBehaviour
 
 	public LocalHighScore localHighScore = new LocalHighScore();
 
-	public GameMenu()
-	{
-		// This runs in the constructor, where Unity may not yet report the final screen size. The
-		// rect is never recomputed, so a later resize leaves the window where it was first placed.
-		windowRect = new Rect(Screen.width/2-boxW/2, Screen.height/3-boxH/2, boxW, boxH);
-	}
-
 	public void Awake()
 	{
 		// The first instance becomes the static reference, and later instances do not replace it.
@@ -228,6 +221,8 @@ public class GameMenu : MonoBehaviour
 	{
 		GUI.skin = guiSkin;
 		GUI.depth = drawDepth;
+		// Placed from the screen size on each GUI pass, so the windows follow a resize.
+		windowRect = new Rect(Screen.width/2-boxW/2, Screen.height/3-boxH/2, boxW, boxH);
 		
 		switch (state){
 			case 0:

@@ -49,9 +49,8 @@ public class PickupSlowdown : ObjectBase
 	
 	public virtual IEnumerator Slowdown()
 	{
-		// Saved first so the same value is put back; if another slowdown overlaps, it saves the
-		// already reduced cap.
-		var defaultMaxAngularVelocity = BowlingBall.instance.rigidbody.maxAngularVelocity;
+		// The ball's own cap, so an overlapping slowdown does not save and put back the reduced one.
+		float defaultMaxAngularVelocity = BowlingBall.instance.maxSpeed;
 		// Example: a cap of 28 becomes 7 for the duration.
 		BowlingBall.instance.rigidbody.maxAngularVelocity = defaultMaxAngularVelocity / 4;
 		yield return new WaitForSeconds(badTime);

@@ -215,9 +215,10 @@ public class PlayerData : MonoBehaviour
     {
         if ((displayScore < GetScore()))
         {
-            // The increment is truncated to a whole number. At 60 fps each frame adds 3 (from
-            // 3.33), and the final clamp stops displayScore from passing the real score.
-            displayScore = (int)(displayScore + (scoreIncAmountSec * Time.deltaTime));
+            // The increment is rounded up to a whole number, so it never stays at 0 at a high frame
+            // rate. At 60 fps each frame adds 4 (from 3.33), and the final clamp stops displayScore
+            // from passing the real score.
+            displayScore = Mathf.CeilToInt(displayScore + (scoreIncAmountSec * Time.deltaTime));
             if ((displayScore > GetScore()))
             {
                 displayScore = GetScore();
@@ -465,6 +466,7 @@ public class PlayerData : MonoBehaviour
         specialGroupCollectedCount = 0;
         usePickupCount = 0;
         turkeyCounter = 0;
+        PickupBadInvertControls.collectCount = 0;
         for (int i = 0; i < GameManager.ACHIEVEMENTS_PER_LEVEL; i++)
         {
             // Snapshot of the achievements held at level start, which LevelComplete compares

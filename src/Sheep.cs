@@ -32,7 +32,8 @@ public class Sheep : MonoBehaviour {
         pos.y = height;
         this.transform.position = pos;
 
-		splineController = splineParent.GetComponent("SplineController") as SplineController;
+		if (splineParent)
+			splineController = splineParent.GetComponent("SplineController") as SplineController;
 
         if (ragdollSheep) {
             ragdollSheep.rigidbody.isKinematic = true;
@@ -84,11 +85,12 @@ public class Sheep : MonoBehaviour {
             }
 
 			// Clean it all up.
-			splineController.CleanUpNow();
+			if (splineController)
+				splineController.CleanUpNow();
 			// The controller is cleaned up before the spline parent is destroyed; LateUpdate also
 			// checks splineParent, so it stops following once it is gone.
 			if (splineParent)
-				Destroy(splineParent);
+				Destroy(splineParent.gameObject);
 			Destroy(proximityTriggerObject);
 
 			PlayerData.sheepHitCount += 1;

@@ -13,10 +13,9 @@ public class SplineDIstribute : MonoBehaviour {
 		
 	//Spawning prefabs along the given spline
 	public void  Start (){
-		SplineController spline = null; //find the spline controller
+		SplineController spline = (SplineController)this.gameObject.GetComponent(typeof(SplineController)); //find the spline controller
 
 		if(itemCount > 0){
-			spline = (SplineController)this.gameObject.GetComponent(typeof(SplineController));
 			// Spacing in spline time: a duration of 10 with 5 items gives 0, 2, 4, 6, 8, so the
 			// end of the spline gets no item.
 			var timePer = spline.Duration / itemCount; //determine time interval based on spline and count
@@ -44,7 +43,6 @@ public class SplineDIstribute : MonoBehaviour {
 				}
 			}
 		}
-		// With itemCount of zero or less, spline is still null here.
 		spline.CleanUpNow();//don't need this script anymore
 	}
 }

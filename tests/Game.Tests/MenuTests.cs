@@ -119,6 +119,18 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
+	public void TheLevelViewWaitsUntilEveryOtherPlatformHasDropped()
+	{
+		Menu();
+		Carousel carousel = Get<Carousel>("Carousel");
+		Click("start");
+		for (int frame = 0; frame < 300 && !carousel.dropFinished; frame++) Frames(1);
+		Assert.True(carousel.dropFinished);
+		for (int level = 2; level <= 10; level++)
+			Assert.Equal(-10, Find("Carousel/Platform" + level).transform.position.y, 3);
+	}
+
+	[Fact]
 	public void StartOnLevel10DoesNothingUntilLevels1To9AreComplete()
 	{
 		Menu();

@@ -193,6 +193,14 @@ public class ObjectTests : GameTest
 		Seconds(5);
 		Assert.Equal(cap, body.maxAngularVelocity);
 		Assert.False(Find("Slowdown"));
+		// Two that overlap put the ball's own cap back when both are over.
+		StartLevel();
+		GameObject second = (GameObject)Object.Instantiate(Find("Slowdown"));
+		Enter("Slowdown");
+		Seconds(2);
+		Host.Trigger(second, Ball);
+		Seconds(6);
+		Assert.Equal(cap, Ball.rigidbody.maxAngularVelocity);
 		Assert.Empty(Host.Errors);
 	}
 
@@ -226,6 +234,13 @@ public class ObjectTests : GameTest
 		Assert.Equal(-1, ball.controlDirection);
 		Seconds(3);
 		Assert.Equal(1, ball.controlDirection);
+		// An inversion cut short by loading the level again leaves no count for the next one.
+		StartLevel();
+		Enter("Invert");
+		StartLevel();
+		Enter("Invert");
+		Seconds(5.5f);
+		Assert.Equal(1, Ball.GetComponent<BowlingBall>().controlDirection);
 		Assert.Empty(Host.Errors);
 	}
 
@@ -283,6 +298,9 @@ public class ObjectTests : GameTest
 		Assert.False(Ball.rigidbody.isKinematic);
 		Assert.True(Vector3.Dot(Ball.rigidbody.velocity.normalized, barrel.up) > 0.999f);
 		Assert.Equal(cannon.power, Ball.rigidbody.velocity.magnitude, 0);
+		// Another press while the key hints fade out does not fire again.
+		Key("space");
+		Assert.Equal(cannon.power, Ball.rigidbody.velocity.magnitude, 0);
 		Seconds(0.6f);
 		Assert.False(Ball.GetComponent<BowlingBall>().inputActive);
 		Assert.False(Find("Cannon/Base/Barrel/Trajectory"));
@@ -310,6 +328,12 @@ public class ObjectTests : GameTest
 		Assert.Same(raccoon, BowlingBall.instance.raccoon);
 		Assert.True(raccoon.raccoonRender.enabled);
 		Assert.Equal(Ball.transform.position, raccoon.transform.position);
+		// Once the exit clip has played out, steering plays the raccoon's turn clips.
+		Seconds(1.1f);
+		Host.SetAxis("Horizontal", 1);
+		Frames(2);
+		Host.SetAxis("Horizontal", 0);
+		Assert.True(raccoon.animation.IsPlaying(RaccoonFly.ANIMATION_TURN_INDICATE_RIGHT));
 		Host.Collide(Ball, Find("Terrain"));
 		Assert.Null(BowlingBall.instance.raccoon);
 		Seconds(2.5f);
@@ -380,13 +404,22 @@ public class ObjectTests : GameTest
 		Frames(2);
 		Assert.True(Find("Sheep/Body").rigidbody.velocity.y > 20);
 		Assert.Equal(1, PlayerData.sheepHitCount);
-		Assert.Null(Get<SplineController>("SheepPath"));
+		Assert.False(Find("SheepPath"));
 		Assert.Null(Find("Star(Clone)"));
 		Seconds(5);
 		GameObject star = Find("Star(Clone)");
 		Assert.Equal(Find("Sheep/StarPoint").transform.position, star.transform.position);
 		Assert.Equal(0.25f, star.transform.localScale.x);
 		Assert.True(Find("Sheep/Body").rigidbody.isKinematic);
+		// A standing sheep placed with no spline is hit the same way.
+		GameObject loose = (GameObject)Object.Instantiate(Find("RunningSheep"));
+		loose.GetComponent<Sheep>().sheepType = eSheepType.STANDING;
+		loose.GetComponent<Sheep>().splineParent = null;
+		Frames(1);
+		Assert.True(loose.animation.IsPlaying(Sheep.ANIMATION_HEAD));
+		Host.Trigger(loose, Ball);
+		Frames(2);
+		Assert.Equal(2, PlayerData.sheepHitCount);
 		Assert.Empty(Host.Errors);
 	}
 
