@@ -57,10 +57,10 @@ public class BowlingPin : MonoBehaviour
 		
 		
 		//check if it is part of a pin set 
-		if ( (bool)(transform.parent) )
+		if ( transform.parent )
 		{
 			pinSetScript = (PinSet)transform.parent.GetComponent( typeof(PinSet) );
-			if ( (bool)pinSetScript )
+			if ( pinSetScript )
 			{
 				setId = pinSetScript.setId;
 				
@@ -104,7 +104,7 @@ public class BowlingPin : MonoBehaviour
 			if ( !isDown  &&  Mathf.Abs( eulerY ) > 45 )
 			{
 				//notify pinset script (if attached to parent) of the down pin
-				if ( (bool)pinSetScript ) pinSetScript.pinDown( pinId );
+				if ( pinSetScript ) pinSetScript.pinDown( pinId );
 				
 				isDown = true;
 			}

@@ -76,7 +76,7 @@ public class Cannon : MonoBehaviour
 	public Cannon()
 	{
 		power = 15;
-		directionVect = (Vector3)new Vector3(0 , 0 , 1);
+		directionVect = new Vector3(0 , 0 , 1);
 		maxBaseRotateAngle = 30;
 		maxBarrelRotateAngle = 45;
 		smooth = 2f;
@@ -127,7 +127,7 @@ public class Cannon : MonoBehaviour
 			
 			//orient camera sideways
 			float y = baseTransform.eulerAngles.y + ( baseTransform.eulerAngles.y-baseStartEuler.y ) + extendStartYOffset;
-			Vector3 tempV = (Vector3)cameraRotate.eulerAngles;
+			Vector3 tempV = cameraRotate.eulerAngles;
 			tempV.y = y;
 			cameraRotate.eulerAngles = tempV;
 			
@@ -299,7 +299,7 @@ public class Cannon : MonoBehaviour
 			//move camera
 			float y = baseTransform.eulerAngles.y + ( baseTransform.eulerAngles.y-baseStartEuler.y )*extendSideAmount + extendStartYOffset;
 			// Same camera formula as on entry, but the base offset is scaled by extendSideAmount.
-			Vector3 tempV = (Vector3)cameraRotate.eulerAngles;
+			Vector3 tempV = cameraRotate.eulerAngles;
 			tempV.y = y;
 			cameraRotate.eulerAngles = tempV;
 			

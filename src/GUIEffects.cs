@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using UnityEngine;
-using Boo.Lang;
 
 /// <summary>
 /// Per-menu fade, draw-order and slide state; wrap each menu's OnGUI drawing in BeginEffects and

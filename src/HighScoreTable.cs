@@ -65,7 +65,7 @@ public class HighScoreTable : UnityEngine.MonoBehaviour {
 		// one, and lines without exactly one tab are skipped while still using up a position.
 		string[] _dataArray = str.Split("\n"[0]);
 		int i = 0;
-		while (i < UnityScript.Lang.Extensions.get_length(_dataArray)) {
+		while (i < _dataArray.Length) {
 			if (_dataArray[i].Length > 0) {
 				string[] _scoreName = _dataArray[i].Split("\t"[0]);
 				if (_scoreName.Length == 2) AddPlayerScore(System.String.Empty + (i + 1), _scoreName[0], _scoreName[1]);

@@ -1,8 +1,6 @@
 using System;
 using System.Collections;
-using Boo.Lang.Runtime;
 using UnityEngine;
-using UnityScript.Lang;
 
 /// <summary>
 /// Bad pickup that flips steering for invertedTime seconds; overlapping pickups share one static
@@ -48,7 +46,7 @@ public class PickupBadInvertControls : ObjectBase
 			StartCoroutine_Auto(thisScript.BadControls());
 			// Removing the collider stops re-triggering while this object stays alive to run the
 			// coroutine.
-			UnityEngine.Object.Destroy(RuntimeServices.Coerce(this.collider, typeof(UnityEngine.Object)));
+			UnityEngine.Object.Destroy(this.collider);
 		}
 	}
 	

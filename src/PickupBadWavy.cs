@@ -1,8 +1,6 @@
 using System;
 using System.Collections;
-using Boo.Lang.Runtime;
 using UnityEngine;
-using UnityScript.Lang;
 
 /// <summary>
 /// Bad pickup that rocks the ball with alternating torque for badTime seconds.
@@ -49,7 +47,7 @@ public class PickupBadWavy : ObjectBase
 			// The coroutine runs on this object, so only the collider is destroyed here; the
 			// object is destroyed when the wobble ends.
 			StartCoroutine_Auto(thisScript.BadMovement());
-			UnityEngine.Object.Destroy(RuntimeServices.Coerce(this.collider, typeof(UnityEngine.Object)));
+			UnityEngine.Object.Destroy(this.collider);
 		}
 	}
 	

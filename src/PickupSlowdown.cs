@@ -1,8 +1,6 @@
 using System;
 using System.Collections;
-using Boo.Lang.Runtime;
 using UnityEngine;
-using UnityScript.Lang;
 
 /// <summary>
 /// Bad pickup that caps the ball's spin at a quarter for badTime seconds.
@@ -43,7 +41,7 @@ public class PickupSlowdown : ObjectBase
 			StartCoroutine_Auto(thisScript.Slowdown());
 			// Only the collider is removed now; the object must live until Slowdown restores the
 			// cap.
-			UnityEngine.Object.Destroy(RuntimeServices.Coerce(this.collider, typeof(UnityEngine.Object)));
+			UnityEngine.Object.Destroy(this.collider);
 		}
 	}
 	

@@ -1,4 +1,4 @@
-// Plain stand-in for the UnityScript/Boo runtime helpers that the converted scripts call.
+// Plain stand-in for the UnityScript/Boo runtime helper that the converted scripts call.
 using System;
 
 namespace Boo.Lang.Runtime
@@ -10,19 +10,5 @@ namespace Boo.Lang.Runtime
 		{
 			return index < 0 ? index + array.Length : index;
 		}
-
-		/// <summary>The scripts pass the result straight to Object.Destroy, so it comes back as an engine object.</summary>
-		public static UnityEngine.Object Coerce(object value, Type toType)
-		{
-			return (UnityEngine.Object)value;
-		}
-	}
-}
-
-namespace UnityScript.Lang
-{
-	public static class Extensions
-	{
-		public static int get_length(Array array) { return array.Length; }
 	}
 }
