@@ -64,10 +64,8 @@ public class LocalHighScore {
 	private void SaveScores() {
 		int i = 0;
 		while (i < LocalHighScore.TOP_COUNT) {
-			var scoreKey = this.scoreKey + i;
-			UnityEngine.PlayerPrefs.SetInt(scoreKey, topScores[i]);
-			var nameKey = this.nameKey + i;
-			UnityEngine.PlayerPrefs.SetString(nameKey, topNames[i]);
+			UnityEngine.PlayerPrefs.SetInt(scoreKey + i, topScores[i]);
+			UnityEngine.PlayerPrefs.SetString(nameKey + i, topNames[i]);
 			i++;
 		}
 		return;
@@ -109,48 +107,47 @@ public class LocalHighScore {
 	}
 
 	private int[] GetDefaultScores(int level, int[] scores) {
-		var _level = level;
 		// Levels 1 to 10 rank by points. Levels 101 to 110 are timed and store the magic number
 		// minus seconds times 100, so a faster time gives a higher value and the same descending
 		// ranking works. Any other level keeps zeros.
-		if (_level == 1) SetScores(scores, 7000, 6000, 4500, 3500, 2500);
-		else if (_level == 101) {
+		if (level == 1) SetScores(scores, 7000, 6000, 4500, 3500, 2500);
+		else if (level == 101) {
 			SetScores(scores, GameManager.TIMED_HIGHSCORE_MAGIC_NUMBER - 90 * 100, GameManager.TIMED_HIGHSCORE_MAGIC_NUMBER - 100 * 100, GameManager.TIMED_HIGHSCORE_MAGIC_NUMBER - 105 * 100, GameManager.TIMED_HIGHSCORE_MAGIC_NUMBER - 110 * 100, GameManager.TIMED_HIGHSCORE_MAGIC_NUMBER - 115 * 100);
 		}
-		else if (_level == 2) SetScores(scores, 7000, 6000, 4500, 3500, 2500);
-		else if (_level == 102) {
+		else if (level == 2) SetScores(scores, 7000, 6000, 4500, 3500, 2500);
+		else if (level == 102) {
 			SetScores(scores, GameManager.TIMED_HIGHSCORE_MAGIC_NUMBER - 100 * 100, GameManager.TIMED_HIGHSCORE_MAGIC_NUMBER - 110 * 100, GameManager.TIMED_HIGHSCORE_MAGIC_NUMBER - 115 * 100, GameManager.TIMED_HIGHSCORE_MAGIC_NUMBER - 130 * 100, GameManager.TIMED_HIGHSCORE_MAGIC_NUMBER - 140 * 100);
 		}
-		else if (_level == 3) SetScores(scores, 5000, 4000, 3000, 2000, 1500);
-		else if (_level == 103) {
+		else if (level == 3) SetScores(scores, 5000, 4000, 3000, 2000, 1500);
+		else if (level == 103) {
 			SetScores(scores, GameManager.TIMED_HIGHSCORE_MAGIC_NUMBER - 125 * 100, GameManager.TIMED_HIGHSCORE_MAGIC_NUMBER - 130 * 100, GameManager.TIMED_HIGHSCORE_MAGIC_NUMBER - 140 * 100, GameManager.TIMED_HIGHSCORE_MAGIC_NUMBER - 145 * 100, GameManager.TIMED_HIGHSCORE_MAGIC_NUMBER - 150 * 100);
 		}
-		else if (_level == 4) SetScores(scores, 6000, 5000, 3500, 2500, 1500);
-		else if (_level == 104) {
+		else if (level == 4) SetScores(scores, 6000, 5000, 3500, 2500, 1500);
+		else if (level == 104) {
 			SetScores(scores, GameManager.TIMED_HIGHSCORE_MAGIC_NUMBER - 105 * 100, GameManager.TIMED_HIGHSCORE_MAGIC_NUMBER - 110 * 100, GameManager.TIMED_HIGHSCORE_MAGIC_NUMBER - 115 * 100, GameManager.TIMED_HIGHSCORE_MAGIC_NUMBER - 120 * 100, GameManager.TIMED_HIGHSCORE_MAGIC_NUMBER - 125 * 100);
 		}
-		else if (_level == 5) SetScores(scores, 7000, 6000, 4500, 3000, 2000);
-		else if (_level == 105) {
+		else if (level == 5) SetScores(scores, 7000, 6000, 4500, 3000, 2000);
+		else if (level == 105) {
 			SetScores(scores, GameManager.TIMED_HIGHSCORE_MAGIC_NUMBER - 95 * 100, GameManager.TIMED_HIGHSCORE_MAGIC_NUMBER - 105 * 100, GameManager.TIMED_HIGHSCORE_MAGIC_NUMBER - 110 * 100, GameManager.TIMED_HIGHSCORE_MAGIC_NUMBER - 115 * 100, GameManager.TIMED_HIGHSCORE_MAGIC_NUMBER - 120 * 100);
 		}
-		else if (_level == 6) SetScores(scores, 6000, 5000, 4000, 3000, 2000);
-		else if (_level == 106) {
+		else if (level == 6) SetScores(scores, 6000, 5000, 4000, 3000, 2000);
+		else if (level == 106) {
 			SetScores(scores, GameManager.TIMED_HIGHSCORE_MAGIC_NUMBER - 100 * 100, GameManager.TIMED_HIGHSCORE_MAGIC_NUMBER - 105 * 100, GameManager.TIMED_HIGHSCORE_MAGIC_NUMBER - 110 * 100, GameManager.TIMED_HIGHSCORE_MAGIC_NUMBER - 115 * 100, GameManager.TIMED_HIGHSCORE_MAGIC_NUMBER - 120 * 100);
 		}
-		else if (_level == 7) SetScores(scores, 6000, 5000, 4000, 3000, 2500);
-		else if (_level == 107) {
+		else if (level == 7) SetScores(scores, 6000, 5000, 4000, 3000, 2500);
+		else if (level == 107) {
 			SetScores(scores, GameManager.TIMED_HIGHSCORE_MAGIC_NUMBER - 70 * 100, GameManager.TIMED_HIGHSCORE_MAGIC_NUMBER - 80 * 100, GameManager.TIMED_HIGHSCORE_MAGIC_NUMBER - 90 * 100, GameManager.TIMED_HIGHSCORE_MAGIC_NUMBER - 100 * 100, GameManager.TIMED_HIGHSCORE_MAGIC_NUMBER - 110 * 100);
 		}
-		else if (_level == 8) SetScores(scores, 3500, 3000, 2500, 2000, 1500);
-		else if (_level == 108) {
+		else if (level == 8) SetScores(scores, 3500, 3000, 2500, 2000, 1500);
+		else if (level == 108) {
 			SetScores(scores, GameManager.TIMED_HIGHSCORE_MAGIC_NUMBER - 85 * 100, GameManager.TIMED_HIGHSCORE_MAGIC_NUMBER - 90 * 100, GameManager.TIMED_HIGHSCORE_MAGIC_NUMBER - 100 * 100, GameManager.TIMED_HIGHSCORE_MAGIC_NUMBER - 110 * 100, GameManager.TIMED_HIGHSCORE_MAGIC_NUMBER - 120 * 100);
 		}
-		else if (_level == 9) SetScores(scores, 3500, 3000, 2500, 2000, 1500);
-		else if (_level == 109) {
+		else if (level == 9) SetScores(scores, 3500, 3000, 2500, 2000, 1500);
+		else if (level == 109) {
 			SetScores(scores, GameManager.TIMED_HIGHSCORE_MAGIC_NUMBER - 120 * 100, GameManager.TIMED_HIGHSCORE_MAGIC_NUMBER - 125 * 100, GameManager.TIMED_HIGHSCORE_MAGIC_NUMBER - 130 * 100, GameManager.TIMED_HIGHSCORE_MAGIC_NUMBER - 135 * 100, GameManager.TIMED_HIGHSCORE_MAGIC_NUMBER - 140 * 100);
 		}
-		else if (_level == 10) SetScores(scores, 5000, 4500, 4000, 3000, 2000);
-		else if (_level == 110) {
+		else if (level == 10) SetScores(scores, 5000, 4500, 4000, 3000, 2000);
+		else if (level == 110) {
 			SetScores(scores, GameManager.TIMED_HIGHSCORE_MAGIC_NUMBER - 100 * 100, GameManager.TIMED_HIGHSCORE_MAGIC_NUMBER - 105 * 100, GameManager.TIMED_HIGHSCORE_MAGIC_NUMBER - 110 * 100, GameManager.TIMED_HIGHSCORE_MAGIC_NUMBER - 120 * 100, GameManager.TIMED_HIGHSCORE_MAGIC_NUMBER - 130 * 100);
 		}
 		return scores;

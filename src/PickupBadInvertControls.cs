@@ -25,7 +25,6 @@ public class PickupBadInvertControls : ObjectBase
 	
 	public virtual void OnTriggerEnter(Collider other)
 	{
-		var thisScript = this;
 		if (!entered && other.gameObject.tag == "Player")
 		{
 			entered = true;
@@ -43,7 +42,7 @@ public class PickupBadInvertControls : ObjectBase
 			}
 			enableDistancing = false;
 			this.renderer.enabled = false;
-			StartCoroutine_Auto(thisScript.BadControls());
+			StartCoroutine_Auto(BadControls());
 			// Removing the collider stops re-triggering while this object stays alive to run the
 			// coroutine.
 			UnityEngine.Object.Destroy(this.collider);

@@ -23,7 +23,6 @@ public class PickupBadWavy : ObjectBase
 	
 	public virtual void OnTriggerEnter(Collider other)
 	{
-		var thisScript = this;
 		if (!entered && other.gameObject.tag == "Player")
 		{
 			entered = true;
@@ -46,7 +45,7 @@ public class PickupBadWavy : ObjectBase
 			this.renderer.enabled = false;
 			// The coroutine runs on this object, so only the collider is destroyed here; the
 			// object is destroyed when the wobble ends.
-			StartCoroutine_Auto(thisScript.BadMovement());
+			StartCoroutine_Auto(BadMovement());
 			UnityEngine.Object.Destroy(this.collider);
 		}
 	}

@@ -16,15 +16,13 @@ public class PickupCoin : ObjectBase
 	
 	public override void Start()
 	{
-		var thisScript = this;
-		StartCoroutine_Auto(thisScript.checkDistance());
+		StartCoroutine_Auto(checkDistance());
 		// Counted in Start, so a coin only adds to the total once it is active in the scene.
 		PlayerData.totalLevelCoinCount++;
 	}
 	
 	public virtual void OnTriggerEnter(Collider other)
 	{
-		var thisScript = this;
 		if (!entered && other.gameObject.tag == "Player")
 		{
 			entered = true;
@@ -42,7 +40,7 @@ public class PickupCoin : ObjectBase
 			{
 				this.audio.Play();
 			}
-			thisScript.ParticleEffect();
+			ParticleEffect();
 			PlayerData.AddCoin();
 			enableDistancing = false;
 			this.renderer.enabled = false;

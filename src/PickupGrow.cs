@@ -18,13 +18,12 @@ public class PickupGrow : ObjectBase
 	
 	public virtual void OnTriggerEnter(Collider other)
 	{
-		var thisScript = this;
 		if (!entered && other.gameObject.tag == "Player")
 		{
 			entered = true;
 			PlayerData.AddPickupItem((int)ePickupItems.ITEM_SCALE, scaleToSize, scaledUpTime, 0);
-			thisScript.ImageEffect(other.gameObject.transform.position);
-			thisScript.ParticleEffect();
+			ImageEffect(other.gameObject.transform.position);
+			ParticleEffect();
 			if (this.audio && GameManager.GetInstance().GetSoundEffects())
 			{
 				this.audio.Play();

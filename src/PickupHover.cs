@@ -16,13 +16,12 @@ public class PickupHover : ObjectBase
 	
 	public virtual void OnTriggerEnter(Collider other)
 	{
-		var thisScript = this;
 		if (!entered && other.gameObject.tag == "Player")
 		{
 			entered = true;
 			PlayerData.AddPickupItem((int)ePickupItems.ITEM_HOVER, hoverTime, 0);
-			thisScript.ImageEffect(other.gameObject.transform.position);
-			thisScript.ParticleEffect();
+			ImageEffect(other.gameObject.transform.position);
+			ParticleEffect();
 			if (GameManager.GetInstance().GetSoundEffects())
 			{
 				this.audio.Play();

@@ -9,13 +9,12 @@ public class PickupJump : ObjectBase
 {
 	public virtual void OnTriggerEnter(Collider other)
 	{
-		var thisScript = this;
 		if (!entered && other.gameObject.tag == "Player")
 		{
 			entered = true;
 			PlayerData.AddPickupItem((int)ePickupItems.ITEM_JUMP);
-			thisScript.ImageEffect(other.gameObject.transform.position);
-			thisScript.ParticleEffect();
+			ImageEffect(other.gameObject.transform.position);
+			ParticleEffect();
 			if (this.audio && GameManager.GetInstance().GetSoundEffects())
 			{
 				this.audio.Play();

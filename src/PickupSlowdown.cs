@@ -19,7 +19,6 @@ public class PickupSlowdown : ObjectBase
 	
 	public virtual void OnTriggerEnter(Collider other)
 	{
-		var thisScript = this;
 		if (!entered && other.gameObject.tag == "Player")
 		{
 			entered = true;
@@ -38,7 +37,7 @@ public class PickupSlowdown : ObjectBase
 			}
 			enableDistancing = false;
 			this.renderer.enabled = false;
-			StartCoroutine_Auto(thisScript.Slowdown());
+			StartCoroutine_Auto(Slowdown());
 			// Only the collider is removed now; the object must live until Slowdown restores the
 			// cap.
 			UnityEngine.Object.Destroy(this.collider);

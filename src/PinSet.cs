@@ -52,10 +52,9 @@ public class PinSet : MonoBehaviour
 	
 	public virtual void OnTriggerExit(Collider other)
 	{
-		var thisScript = this;
 		if (!exited && other.gameObject.tag == "Player")
 		{
-			StartCoroutine_Auto(thisScript.WaitForPinResults());
+			StartCoroutine_Auto(WaitForPinResults());
 			// Leaving the last pin set starts game over while this set's result is still being
 			// counted.
 			if (setId == PlayerData.PIN_SET_COUNT - 1)
@@ -100,7 +99,6 @@ public class PinSet : MonoBehaviour
 		{
 			// Strikes raise the multiplier; any non-strike resets it.
 			playerData.incScoreMultiplier();
-			var strikeBonusPoints = PIN_POINTS * PIN_COUNT;
 			PlayerData.AddPoints(STIKE_BONUS);
 			// Only frame 9 checks frames 0 to 8 for strikes to award the all-strikes achievement.
 			if (setId == 9)

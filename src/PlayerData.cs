@@ -301,17 +301,16 @@ public class PlayerData : MonoBehaviour
     public static void AddPickupItem(int itemType, params float[] itemData)
     {
         playerActionItem = itemType;
-        int item = playerActionItem;
         // Item 2 carries two data values and item 3 carries one. Other types leave
         // playerActionItemData unchanged.
-        if ((item == 2))
+        if ((itemType == 2))
         {
             playerActionItemData[0] = itemData[0];
             playerActionItemData[1] = itemData[1];
         }
         else
         {
-            if ((item == 3))
+            if ((itemType == 3))
             {
                 playerActionItemData[0] = itemData[0];
             }

@@ -34,9 +34,8 @@ public class RaccoonCannon : MonoBehaviour
 			}
 			inCannon = true;
 			raccoon.raccoonRender.enabled = false;
-			var ball = BowlingBall.instance;
 			// Hidden raccoon tracks the ball so it launches from the ball's position.
-			raccoon.matchTo = ball.gameObject.transform;
+			raccoon.matchTo = BowlingBall.instance.gameObject.transform;
 		}
 		yield break;
 	}

@@ -89,8 +89,7 @@ public class RaccoonFly : MonoBehaviour
 	{
 		// True once the sit-jump has played out, so it reads false while the sit-jump still
 		// plays.
-		bool result = !animation.IsPlaying(ANIMATION_CANNON_SIT_JUMP);
-		return result;
+		return !animation.IsPlaying(ANIMATION_CANNON_SIT_JUMP);
 	}
 	
 	public IEnumerator CannonFiredAnims()
@@ -211,9 +210,8 @@ public class RaccoonFly : MonoBehaviour
 			guiAlpha += guiFadeDir * Time.deltaTime * guiFadeSpeed;
 			guiAlpha = Mathf.Clamp01(guiAlpha);
 		  
-			var from = guiAlpha;
 			var color = GUI.color;
-			color.a = from = from;
+			color.a = guiAlpha;
 			GUI.color = color;
 			
 			int guiOffset = 5;

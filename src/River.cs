@@ -19,11 +19,7 @@ public class River : MonoBehaviour
 	public void Start () 
 	{  
 	   mesh = ((MeshFilter) GetComponent(typeof(MeshFilter))).mesh;
-	   var uv = mesh.uv;
-	   
-	   origUV = new Vector2[uv.Length];
-	   // This holds the array read from the mesh, replacing the empty one just made.
-	   origUV = uv;
+	   origUV = mesh.uv;
 	}
 	
 	public void Update () 
