@@ -9,7 +9,7 @@ public class AchievementsTable : MonoBehaviour
 	public string[] desc;
 	public bool[] achieved;
 	
-	private int maxCount = 5;
+	private int maxCount = GameManager.ACHIEVEMENTS_PER_LEVEL;
 	private int index = 0;
 	
 	private GameManager gameManager;

@@ -107,23 +107,23 @@ public class BowlingBall : MonoBehaviour {
 		{
 			switch(PlayerData.playerActionItem)
 			{
-				case 1: //Explosion
+				case (int)ePickupItems.ITEM_BOMB: //Explosion
 					explosionForce(rigidbody.position);
 					PlayerData.usePickupCount++;
 					break;
-				case 2: //Scale
+				case (int)ePickupItems.ITEM_SCALE: //Scale
 					StartCoroutine(scaleBall(PlayerData.playerActionItemData[0], PlayerData.playerActionItemData[1]));
 					PlayerData.usePickupCount++;									
 					break;
-				case 3: //Hover
+				case (int)ePickupItems.ITEM_HOVER: //Hover
 					ballHover(PlayerData.playerActionItemData[0]);
 					PlayerData.usePickupCount++;									
 					break;
-				case 4: //Speed Boost
+				case (int)ePickupItems.ITEM_SPEEDUP: //Speed Boost
 					StartCoroutine(speedBoost());
 					PlayerData.usePickupCount++;									
 					break;
-				case 5: //Jump
+				case (int)ePickupItems.ITEM_JUMP: //Jump
 					StartCoroutine(ballJump());
 					PlayerData.usePickupCount++;									
 					break;

@@ -66,12 +66,12 @@ public class GameMenu : MonoBehaviour
 	
 	void Start()
 	{
-		state = 0;
+		state = (int)eGameMenuState.STATE_INTRO;
 		// Time is frozen until the player presses space. Update and OnGUI still run while
 		// timeScale is 0.
 		Time.timeScale = 0.0f;
 		
-		if (GameManager.GetInstance().gameMode == 1){
+		if (GameManager.GetInstance().gameMode == (int)eGameModes.GAME_MODE_TIMED){
 			// Timed mode keeps its local table under the level number plus 100, for example level
 			// 3 uses 103. This keeps timed results apart from scored results for the same level.
 			localHighScore.SetData(GameManager.GetInstance().GetLevel()+100);
@@ -91,15 +91,15 @@ public class GameMenu : MonoBehaviour
 	void Update()
 	{
 		switch (state){
-			case 0:
+			case (int)eGameMenuState.STATE_INTRO:
 				if (Input.GetKeyDown("space"))
 					StartCoroutine(StartTimeScale());
 				break;
-			case 1:
+			case (int)eGameMenuState.STATE_PLAYING:
 				if (Input.GetKeyDown("escape"))
 					PauseGame();
 				break;
-			case 5:
+			case (int)eGameMenuState.STATE_RESPAWN:
 				if (Input.GetKeyDown("space"))
 					StartCoroutine(StartTimeScale());
 				break;
@@ -112,7 +112,7 @@ public class GameMenu : MonoBehaviour
 		PlayerData.displayScore = PlayerData.GetScore();
 		
 		Time.timeScale = 0.0f;
-		state = 4;
+		state = (int)eGameMenuState.STATE_OUT_OF_BOUNDS;
 	}
 	
 	public IEnumerator GameOver(){
@@ -123,7 +123,7 @@ public class GameMenu : MonoBehaviour
 		PlayerData.displayScore = PlayerData.GetScore();
 		
 		Time.timeScale = 0.0f;
-		state = 3;
+		state = (int)eGameMenuState.STATE_GAME_OVER;
 		
 		int inLevel = GameManager.GetInstance().GetLevel();
 		
@@ -134,37 +134,37 @@ public class GameMenu : MonoBehaviour
 				// achievement. Later sets cannot clear the flag.
 				if (PlayerData.explosionUsedOnPins[x] && PlayerData.playerData.isStrike(x)) stoleStrikeWithBomb = true;
 			}
-			if (stoleStrikeWithBomb) GameManager.GetInstance().AddAchievement(GameManager.GetInstance().GetLevel(),4);
+			if (stoleStrikeWithBomb) GameManager.GetInstance().AddAchievement(GameManager.GetInstance().GetLevel(),(int)eAchievements.ACHIEVEMENT_OTHER_2);
 		}
 		
 		// Pin set 4 must be a strike that was not helped by an explosion.
 		if (inLevel == 7 && !PlayerData.explosionUsedOnPins[4] && PlayerData.playerData.isStrike(4)){
-			GameManager.GetInstance().AddAchievement(GameManager.GetInstance().GetLevel(),3);
+			GameManager.GetInstance().AddAchievement(GameManager.GetInstance().GetLevel(),(int)eAchievements.ACHIEVEMENT_OTHER_1);
 		}
 		
 		if(inLevel == 10){ 
-			if(PlayerData.usePickupCount==5){GameManager.GetInstance().AddAchievement(GameManager.GetInstance().GetLevel(),4);}
+			if(PlayerData.usePickupCount==5){GameManager.GetInstance().AddAchievement(GameManager.GetInstance().GetLevel(),(int)eAchievements.ACHIEVEMENT_OTHER_2);}
 		}
 		
-		if (GameManager.GetInstance().gameMode == 1){
+		if (GameManager.GetInstance().gameMode == (int)eGameModes.GAME_MODE_TIMED){
 			// A timed run that does not qualify gets no time achievements and no high score entry.
 			// It still falls through to LevelComplete below.
 			if (!PlayerData.TimeModeQualify()){
 				StartCoroutine(PlayPrefabSound(loseAudio));
 				// State 6 replaces the state 3 set above, so OnGUI shows the no-qualify window in
 				// place of the congratulations window.
-				state = 6;
+				state = (int)eGameMenuState.STATE_TIMED_NO_QUALIFY;
 			}else{
 				StartCoroutine(PlayPrefabSound(winAudio));
 				
 				// The time to beat is compared against the final time after the bonus is taken
 				// off, not the raw clock. The bound is inclusive.
-				if( GetFinalTime() <= PlayerData.timeToBeat){GameManager.GetInstance().AddAchievement(GameManager.GetInstance().GetLevel(),2);}
+				if( GetFinalTime() <= PlayerData.timeToBeat){GameManager.GetInstance().AddAchievement(GameManager.GetInstance().GetLevel(),(int)eAchievements.ACHIEVEMENT_TIME_MODE);}
 		
 				GameManager.GetInstance().EnterHighScore(GameManager.GetInstance().GetLevel(),GetFinalTime(),true);
 			
-				if(inLevel == 3 && PlayerData.GetTimeBonus() >= GameManager.LEVEL_3_ACHIEVEMENT_BONUS_TIME){GameManager.GetInstance().AddAchievement(inLevel,4);}
-				else if(inLevel == 7 && PlayerData.GetTimeBonus() >= GameManager.LEVEL_7_ACHIEVEMENT_BONUS_TIME){GameManager.GetInstance().AddAchievement(inLevel,4);}
+				if(inLevel == 3 && PlayerData.GetTimeBonus() >= GameManager.LEVEL_3_ACHIEVEMENT_BONUS_TIME){GameManager.GetInstance().AddAchievement(inLevel,(int)eAchievements.ACHIEVEMENT_OTHER_2);}
+				else if(inLevel == 7 && PlayerData.GetTimeBonus() >= GameManager.LEVEL_7_ACHIEVEMENT_BONUS_TIME){GameManager.GetInstance().AddAchievement(inLevel,(int)eAchievements.ACHIEVEMENT_OTHER_2);}
 			}
 		}else{
 			StartCoroutine(PlayPrefabSound(winAudio));
@@ -197,7 +197,7 @@ public class GameMenu : MonoBehaviour
 		ButtonPressSound.Play();
 		
 		Time.timeScale = 0.0f;
-		state = 2;
+		state = (int)eGameMenuState.STATE_PAUSED;
 		BowlingBall.instance.PauseAudio(true);
 		gameMusic.audio.Pause();
 		
@@ -213,7 +213,7 @@ public class GameMenu : MonoBehaviour
 		Time.timeScale = 0.0f;
 		// State 5 reuses the intro window, and Update lets space resume through StartTimeScale,
 		// the same path as a new game.
-		state = 5;
+		state = (int)eGameMenuState.STATE_RESPAWN;
 		
 	}
 
@@ -225,19 +225,19 @@ public class GameMenu : MonoBehaviour
 		windowRect = new Rect(Screen.width/2-boxW/2, Screen.height/3-boxH/2, boxW, boxH);
 		
 		switch (state){
-			case 0:
+			case (int)eGameMenuState.STATE_INTRO:
 				IntroWindow();
 				break;
-			case 1:
+			case (int)eGameMenuState.STATE_PLAYING:
 				if (GUI.Button(new Rect(10,Screen.height-40, inGameMenuButtonStyle.normal.background.width, inGameMenuButtonStyle.normal.background.height),string.Empty,inGameMenuButtonStyle))
 					PauseGame();
 
 				GUI.Label(new Rect(10,Screen.height-18,100,30),GameStrings.STR_INGAME_MENU_BUTTON,guiWhiteTextStyle);
 				break;
-			case 2:
+			case (int)eGameMenuState.STATE_PAUSED:
 				PauseWindow();	
 				break;
-			case 3:
+			case (int)eGameMenuState.STATE_GAME_OVER:
 				// Called on every GUI event while these end states are shown, so ball audio stays
 				// paused even if something resumes it.
 				BowlingBall.instance.PauseAudio(true);
@@ -246,14 +246,14 @@ public class GameMenu : MonoBehaviour
 				// something new.
 				if (PlayerData.newAchievementCount > 0) AchievementsWindow();
 				break;
-			case 5:
+			case (int)eGameMenuState.STATE_RESPAWN:
 				IntroWindow();
 				break;
-			case 4:
+			case (int)eGameMenuState.STATE_OUT_OF_BOUNDS:
 				BowlingBall.instance.PauseAudio(true);
 				OutOfBoundsWindow();	
 				break;
-			case 6:
+			case (int)eGameMenuState.STATE_TIMED_NO_QUALIFY:
 				BowlingBall.instance.PauseAudio(true);
 				NoQualifyWindow();	
 				if (PlayerData.newAchievementCount > 0) AchievementsWindow();
@@ -312,7 +312,7 @@ public class GameMenu : MonoBehaviour
 			if (GameManager.GetInstance().GetMusic()) gameMusic.audio.Play();
 			// Resumes at gameTimeScale rather than 1, so a changed game speed survives a pause.
 			Time.timeScale = gameTimeScale;
-			state = 1;
+			state = (int)eGameMenuState.STATE_PLAYING;
 			
 		}
 		GUILayout.FlexibleSpace();
@@ -360,7 +360,7 @@ public class GameMenu : MonoBehaviour
 		GUILayout.BeginHorizontal();
 		GUILayout.Space(10);
 		GUILayout.FlexibleSpace();
-		if (GameManager.GetInstance().gameMode == 1) GUILayout.Label(GameStrings.STR_TIMED_INTRO,guiWhiteTextStyle);
+		if (GameManager.GetInstance().gameMode == (int)eGameModes.GAME_MODE_TIMED) GUILayout.Label(GameStrings.STR_TIMED_INTRO,guiWhiteTextStyle);
 		GUILayout.Space(10);
 		GUILayout.FlexibleSpace();
 		GUILayout.EndHorizontal();
@@ -397,7 +397,7 @@ public class GameMenu : MonoBehaviour
 		string scoreString = GameStrings.STR_YOUR_SCORE+PlayerData.GetScore();
 		// In timed mode the line shows raw time minus bonus equals final time, using the same
 		// values as GetFinalTime.
-		if (GameManager.GetInstance().gameMode == 1) scoreString = GameStrings.STR_YOUR_TIME+GameManager.GetTimeFormated(Time.timeSinceLevelLoad)+" - "+GameManager.GetTimeFormated(PlayerData.GetTimeBonus())+" = "+GameManager.GetTimeFormated(finalTime);
+		if (GameManager.GetInstance().gameMode == (int)eGameModes.GAME_MODE_TIMED) scoreString = GameStrings.STR_YOUR_TIME+GameManager.GetTimeFormated(Time.timeSinceLevelLoad)+" - "+GameManager.GetTimeFormated(PlayerData.GetTimeBonus())+" = "+GameManager.GetTimeFormated(finalTime);
 		
 
 
@@ -456,7 +456,7 @@ public class GameMenu : MonoBehaviour
 	public void SubmitLocalScore(){
 		
 		int myScore = PlayerData.GetScore();
-		if (GameManager.GetInstance().gameMode == 1){
+		if (GameManager.GetInstance().gameMode == (int)eGameModes.GAME_MODE_TIMED){
 			float finalTime = GetFinalTime();
 			// Rounds the final time to hundredths of a second, so 12.345 s becomes 1235, and
 			// subtracts it from the magic number. A faster time then gives a larger score, so one
@@ -623,7 +623,7 @@ public class GameMenu : MonoBehaviour
 		// After these yields, each wait only ends once a frame has been drawn, which still happens
 		// while timeScale is 0.
 		Time.timeScale = gameTimeScale;
-        state = 1;
+        state = (int)eGameMenuState.STATE_PLAYING;
 		yield return null;
 		
 		BallFollowCamera.instance.lockPosition = false;

@@ -10,7 +10,7 @@ public class MainMenu : MonoBehaviour {
 
 	public CameraBackground backGroundCam;
 	
-	private int currentMenu = 0;
+	private int currentMenu = (int)eMenu.MENU_MAIN;
 	
 	public GUISkin guiSkin;
 	
@@ -45,7 +45,7 @@ public class MainMenu : MonoBehaviour {
 	public GUIStyle mainHelpButtonStyle;
 	public GUIStyle mainAboutButtonStyle;
 	
-	private int showLoadingBar = 0;
+	private int showLoadingBar = (int)eLoadingModes.LOADING_OFF;
 	
 	private GUIEffects levelEffects = new GUIEffects();
 	
@@ -141,16 +141,16 @@ public class MainMenu : MonoBehaviour {
 		if (!isPirated)
 		switch (currentMenu)
 		{
-		case 0:
+		case (int)eMenu.MENU_MAIN:
 			MainWindow ();
 			break;
-		case 1: LevelSelectedMenu ();
+		case (int)eMenu.MENU_LEVEL_VIEW: LevelSelectedMenu ();
 			break;
-		case 2: AboutWindow ();
+		case (int)eMenu.MENU_ABOUT_WINDOW: AboutWindow ();
 			break;
-		case 3: HelpWindow ();
+		case (int)eMenu.MENU_HELP_WINDOW: HelpWindow ();
 			break;
-		case 4: OptionsWindow ();
+		case (int)eMenu.MENU_OPTIONS_WINDOW: OptionsWindow ();
 			break;
 		}
 		
@@ -191,7 +191,7 @@ public class MainMenu : MonoBehaviour {
 				GUILayout.Space (5);
 				
 				GUIEvent(GUILayout.Button("", mainLeftButtonStyle, GUILayout.Width(mainLeftButtonStyle.normal.background.width), GUILayout.Height(mainLeftButtonStyle.normal.background.height)),
-						12, 0);
+						(int)eActions.ACTION_DECREMENT_LEVEL, 0);
 				
 				GUILayout.Space (10);
 				
@@ -234,7 +234,7 @@ public class MainMenu : MonoBehaviour {
 				GUILayout.Space (10);
 				
 				GUIEvent(GUILayout.Button("", mainRightButtonStyle, GUILayout.Width(mainRightButtonStyle.normal.background.width), GUILayout.Height(mainRightButtonStyle.normal.background.height)),
-						11, 0);
+						(int)eActions.ACTION_INCREMENT_LEVEL, 0);
 				
 			}
 			GUILayout.EndHorizontal();
@@ -248,7 +248,7 @@ public class MainMenu : MonoBehaviour {
 				GUILayout.Space (width/2 - width0/2);
 				
 				GUIEvent(GUILayout.Button("", mainStartButtonStyle, GUILayout.Width(width0), GUILayout.Height(mainStartButtonStyle.normal.background.height)),
-						0, selectedLevel);
+						(int)eActions.ACTION_VIEW_LEVEL, selectedLevel);
 			}
 			GUILayout.EndHorizontal();
 			
@@ -259,7 +259,7 @@ public class MainMenu : MonoBehaviour {
 				GUILayout.Space (width/2 - width0/2);
 				
 				GUIEvent(GUILayout.Button("", mainOptionsButtonStyle, GUILayout.Width(width0), GUILayout.Height(mainOptionsButtonStyle.normal.background.height)),
-						1,0);
+						(int)eActions.ACTION_VIEW_OPTIONS,0);
 			}
 			GUILayout.EndHorizontal();
 			
@@ -270,7 +270,7 @@ public class MainMenu : MonoBehaviour {
 				GUILayout.Space (width/2 - width0/2);
 				
 				GUIEvent(GUILayout.Button("", mainHelpButtonStyle, GUILayout.Width(width0), GUILayout.Height(mainHelpButtonStyle.normal.background.height)),
-						2,0);
+						(int)eActions.ACTION_VIEW_HELP,0);
 			}
 			GUILayout.EndHorizontal();
 			
@@ -282,7 +282,7 @@ public class MainMenu : MonoBehaviour {
 				GUILayout.Space (width/2 - width0/2);
 				
 				GUIEvent(GUILayout.Button("", mainAboutButtonStyle, GUILayout.Width(width0), GUILayout.Height(mainAboutButtonStyle.normal.background.height)),
-						3,0);
+						(int)eActions.ACTION_VIEW_ABOUT,0);
 			}
 			GUILayout.EndHorizontal();
 			
@@ -330,7 +330,7 @@ public class MainMenu : MonoBehaviour {
 		
 		// showLoadingBar: 0 none, 1 regular, 2 timed. It chooses which column the loading frame
 		// covers.
-		if (showLoadingBar != 0) {
+		if (showLoadingBar != (int)eLoadingModes.LOADING_OFF) {
 		
 			float originalAlpha = GUI.color.a;
 			
@@ -346,7 +346,7 @@ public class MainMenu : MonoBehaviour {
 			int frameY = regularBoxY;
 			Texture2D gameTitle = regularGameTitle;
 			
-			if (showLoadingBar == 2)
+			if (showLoadingBar == (int)eLoadingModes.LOADING_TIMED)
 			{
 				frameX = timedBoxX;
 				gameTitle = timedGameTitle;
@@ -367,12 +367,12 @@ public class MainMenu : MonoBehaviour {
 			if (loadingEffects.guiAlpha == 0 && progress == 1)
 			{
 				// Actions 5 and 7 are the load actions for regular and timed play.
-				int toSceneIndex = 5;
+				int startAction = (int)eActions.ACTION_START_LEVEL;
 				
-				if (showLoadingBar == 2)
-					toSceneIndex = 7;
+				if (showLoadingBar == (int)eLoadingModes.LOADING_TIMED)
+					startAction = (int)eActions.ACTION_START_TIMED_LEVEL;
 				
-				GUIEvent(true, toSceneIndex, selectedLevel);
+				GUIEvent(true, startAction, selectedLevel);
 			}
 			
 			// Restores the alpha saved above, so later drawing is unaffected by the loading fade.
@@ -401,7 +401,7 @@ public class MainMenu : MonoBehaviour {
 		GUILayout.EndArea();
 		
 		// Action 4 does not load directly; it starts the fade into the loading bar.
-		GUIEvent(GUI.Button(new Rect(regularBoxX + boxWidth/2 - width/2, regularBoxY + boxHeight - height - titlePaddingY, width, height), "", playRegButtonStyle), 4, selectedLevel);
+		GUIEvent(GUI.Button(new Rect(regularBoxX + boxWidth/2 - width/2, regularBoxY + boxHeight - height - titlePaddingY, width, height), "", playRegButtonStyle), (int)eActions.ACTION_LOAD_LEVEL, selectedLevel);
 		
 		//TimedBox
 		GUI.Box (new Rect (timedBoxX, timedBoxY, boxWidth, boxHeight), "");
@@ -420,7 +420,7 @@ public class MainMenu : MonoBehaviour {
 		
 		GUILayout.EndArea();
 		
-		GUIEvent(GUI.Button(new Rect(timedBoxX + boxWidth/2 - width2/2, timedBoxY + boxHeight - height2 - titlePaddingY, width2, height2), "", playTimedButtonStyle), 6, selectedLevel);
+		GUIEvent(GUI.Button(new Rect(timedBoxX + boxWidth/2 - width2/2, timedBoxY + boxHeight - height2 - titlePaddingY, width2, height2), "", playTimedButtonStyle), (int)eActions.ACTION_LOAD_TIMED_LEVEL, selectedLevel);
 		
 		//Achievements
 		int achievementX = 40;
@@ -443,7 +443,7 @@ public class MainMenu : MonoBehaviour {
 		levelEffects.EndEffects ();
 		
 		//Main Menu Button
-		GUIEvent(GUI.Button(new Rect(posX, posY + levelViewBoxHeight + 10, width0, height0), "", mainButtonSytle), 13,0);
+		GUIEvent(GUI.Button(new Rect(posX, posY + levelViewBoxHeight + 10, width0, height0), "", mainButtonSytle), (int)eActions.ACTION_MAIN_MENU_FROM_LEVEL_VIEW,0);
 	}
 	
 	public void OptionsWindow()
@@ -546,7 +546,7 @@ public class MainMenu : MonoBehaviour {
 		
 		GUILayout.FlexibleSpace();
 		GUIEvent(GUILayout.Button("", aboutToMenuButtonStyle, GUILayout.Width (aboutToMenuButtonStyle.normal.background.width), GUILayout.Height (aboutToMenuButtonStyle.normal.background.height)),
-		14, 0);
+		(int)eActions.ACTION_MAIN_MENU_FROM_ABOUT, 0);
 		GUILayout.FlexibleSpace();
 		
 		GUILayout.EndHorizontal();
@@ -641,7 +641,7 @@ public class MainMenu : MonoBehaviour {
 		
 		GUILayout.FlexibleSpace();
 		GUIEvent(GUILayout.Button("", aboutToMenuButtonStyle, GUILayout.Width (aboutToMenuButtonStyle.normal.background.width), GUILayout.Height (aboutToMenuButtonStyle.normal.background.height)),
-		14, 0);
+		(int)eActions.ACTION_MAIN_MENU_FROM_ABOUT, 0);
 		GUILayout.FlexibleSpace();
 		
 		GUILayout.EndHorizontal();
@@ -698,7 +698,7 @@ public class MainMenu : MonoBehaviour {
 		
 		GUILayout.FlexibleSpace();
 		GUIEvent(GUILayout.Button("", aboutToMenuButtonStyle, GUILayout.Width (aboutToMenuButtonStyle.normal.background.width), GUILayout.Height (aboutToMenuButtonStyle.normal.background.height)),
-		14, 0);
+		(int)eActions.ACTION_MAIN_MENU_FROM_ABOUT, 0);
 		GUILayout.FlexibleSpace();
 		
 		GUILayout.EndHorizontal();
@@ -714,15 +714,15 @@ public class MainMenu : MonoBehaviour {
 	{
 		// Arrow keys act only on the main screen and only once the drop has finished, the same
 		// rule GUIEvent enforces.
-		if (currentMenu == 0) {
+		if (currentMenu == (int)eMenu.MENU_MAIN) {
 			
 			if (!carousel.dropFinished)
 				return;
 			
 			if (Input.GetKeyDown ("right")) {
-				GUIEvent(true, 11, 0);
+				GUIEvent(true, (int)eActions.ACTION_INCREMENT_LEVEL, 0);
 			} else if (Input.GetKeyDown ("left")) {
-				GUIEvent(true, 12, 0);
+				GUIEvent(true, (int)eActions.ACTION_DECREMENT_LEVEL, 0);
 			}
 		}
 
@@ -746,7 +746,7 @@ public class MainMenu : MonoBehaviour {
 			int newLevel = selectedLevel;
 			
 			switch (action) {
-			case 0: //Play
+			case (int)eActions.ACTION_VIEW_LEVEL: //Play
 				if (selectedLevel < GameManager.FINISHED_LEVELS)
 				{
 					// Index 9 is the tenth level. It starts only when level10 is set.
@@ -763,51 +763,51 @@ public class MainMenu : MonoBehaviour {
 				}
 				break;
 				
-			case 14: //About->Menu
+			case (int)eActions.ACTION_MAIN_MENU_FROM_ABOUT: //About->Menu
 				resetWindow = false;
 				StartCoroutine ( GoToMainFromAboutOrHelp () );
 				break;
 				
-			case 13: //View Level -> Menu
+			case (int)eActions.ACTION_MAIN_MENU_FROM_LEVEL_VIEW: //View Level -> Menu
 				StartCoroutine ( GoToMainFromView () );
 				break;
 				
-			case 8: //Main -> Select Level
+			case (int)eActions.ACTION_MAIN_MENU: //Main -> Select Level
 				GoToMainMenu ();
 				break;
 				
-			case 4: //Regular pressed from thumbnail
+			case (int)eActions.ACTION_LOAD_LEVEL: //Regular pressed from thumbnail
 				// The loading bar draws from the next OnGUI call on. The scene itself loads later,
 				// through action 5.
-				showLoadingBar = 1;
+				showLoadingBar = (int)eLoadingModes.LOADING_REG;
 				loadingEffects.FadeOut (2);
 				break;
 				
-			case 5: // Regular Load Level
+			case (int)eActions.ACTION_START_LEVEL: // Regular Load Level
 				// No click sound, because the scene changes immediately.
 				soundPlay = false;
 				
 				// Loads only once the level is available; otherwise this action does nothing.
 				if (Application.CanStreamedLevelBeLoaded(levels[info]))
-					LoadScene(levels[info], 0);
+					LoadScene(levels[info], (int)eGameModes.GAME_MODE_REGULAR);
 				break;
 				
-			case 6: //Timed pressed from thumbnail
-				showLoadingBar = 2;
+			case (int)eActions.ACTION_LOAD_TIMED_LEVEL: //Timed pressed from thumbnail
+				showLoadingBar = (int)eLoadingModes.LOADING_TIMED;
 				loadingEffects.FadeOut (2);
 				break;
 				
-			case 7: // Timed Load Level
+			case (int)eActions.ACTION_START_TIMED_LEVEL: // Timed Load Level
 				soundPlay = false;
 				
 				if (Application.CanStreamedLevelBeLoaded(levels[info]))
-					LoadScene(levels[info], 1);
+					LoadScene(levels[info], (int)eGameModes.GAME_MODE_TIMED);
 				break;
 				
-			case 10:
-				showLoadingBar = 0;
+			case (int)eActions.ACTION_CANCEL_LOADING:
+				showLoadingBar = (int)eLoadingModes.LOADING_OFF;
 				break;
-			case 12: //Left
+			case (int)eActions.ACTION_DECREMENT_LEVEL: //Left
 				// Wraps around: left from index 0 goes to FINISHED_LEVELS - 1.
 				selectedLevel = selectedLevel-1;
 				if (selectedLevel < 0)
@@ -827,7 +827,7 @@ public class MainMenu : MonoBehaviour {
 				
 				break;
 				
-			case 11: //Right
+			case (int)eActions.ACTION_INCREMENT_LEVEL: //Right
 				// Wraps around: right from the last index goes to 0.
 				selectedLevel = selectedLevel+1;
 				if (selectedLevel > GameManager.FINISHED_LEVELS-1)
@@ -845,14 +845,14 @@ public class MainMenu : MonoBehaviour {
 				
 				break;
 				
-			case 3: // Go to About
-				StartCoroutine ( GoToAboutOrHelp (2) );
+			case (int)eActions.ACTION_VIEW_ABOUT: // Go to About
+				StartCoroutine ( GoToAboutOrHelp ((int)eMenu.MENU_ABOUT_WINDOW) );
 				break;
-			case 2: //Go to Help
-				StartCoroutine ( GoToAboutOrHelp (3) );
+			case (int)eActions.ACTION_VIEW_HELP: //Go to Help
+				StartCoroutine ( GoToAboutOrHelp ((int)eMenu.MENU_HELP_WINDOW) );
 				break;
-			case 1: //Go to Options
-				StartCoroutine ( GoToAboutOrHelp (4) );
+			case (int)eActions.ACTION_VIEW_OPTIONS: //Go to Options
+				StartCoroutine ( GoToAboutOrHelp ((int)eMenu.MENU_OPTIONS_WINDOW) );
 				break;
 			}
 			
@@ -900,7 +900,7 @@ public class MainMenu : MonoBehaviour {
 		yield return StartCoroutine( aboutEffects.MovePosTo(aboutX, Screen.height, 2) );
 		
 		mainEffects.FadeIn (1);
-		currentMenu = 0;
+		currentMenu = (int)eMenu.MENU_MAIN;
 	}
 	
 	IEnumerator GoToMainFromView ()
@@ -929,9 +929,9 @@ public class MainMenu : MonoBehaviour {
 		
 		carousel.SetLevel(selectedLevel);
 		
-		showLoadingBar = 0;
+		showLoadingBar = (int)eLoadingModes.LOADING_OFF;
 		
-		currentMenu = 0;
+		currentMenu = (int)eMenu.MENU_MAIN;
 	}
 	
 	/// <summary>
@@ -947,7 +947,7 @@ public class MainMenu : MonoBehaviour {
 		while (!carousel.dropFinished)
 			yield return null;
 		
-		currentMenu = 1;
+		currentMenu = (int)eMenu.MENU_LEVEL_VIEW;
 		selectedLevel = newLevel;
 		
 		backGroundCam.FadeToLevel(selectedLevel);

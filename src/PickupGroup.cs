@@ -51,28 +51,28 @@ public class PickupGroup : MonoBehaviour
 					PlayerData.specialGroupCollectedCount++;
 					if (level == 8 && PlayerData.specialGroupCollectedCount == 2)
 					{
-						GameManager.GetInstance().AddAchievement(level, 4);
+						GameManager.GetInstance().AddAchievement(level, (int)eAchievements.ACHIEVEMENT_OTHER_2);
 					}
 					if (level == 9 && PlayerData.specialGroupCollectedCount == 3)
 					{
-						GameManager.GetInstance().AddAchievement(level, 4);
+						GameManager.GetInstance().AddAchievement(level, (int)eAchievements.ACHIEVEMENT_OTHER_2);
 					}
 					if (level == 4 && PlayerData.specialGroupCollectedCount == 2)
 					{
-						GameManager.GetInstance().AddAchievement(level, 3);
+						GameManager.GetInstance().AddAchievement(level, (int)eAchievements.ACHIEVEMENT_OTHER_1);
 					}
 					if (level == 6 && PlayerData.specialGroupCollectedCount == 3)
 					{
-						GameManager.GetInstance().AddAchievement(level, 4);
+						GameManager.GetInstance().AddAchievement(level, (int)eAchievements.ACHIEVEMENT_OTHER_2);
 					}
 				}
 				if (level == 1)
 				{
-					GameManager.GetInstance().AddAchievement(level, 3);
+					GameManager.GetInstance().AddAchievement(level, (int)eAchievements.ACHIEVEMENT_OTHER_1);
 				}
 				else if (level == 2 && PlayerData.coinGroupCollectedCount == 3)
 				{
-					GameManager.GetInstance().AddAchievement(level, 3);
+					GameManager.GetInstance().AddAchievement(level, (int)eAchievements.ACHIEVEMENT_OTHER_1);
 				}
 				UnityEngine.Object.Destroy(this.gameObject);
 			}

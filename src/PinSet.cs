@@ -115,7 +115,7 @@ public class PinSet : MonoBehaviour
 				}
 				if (allStrikes)
 				{
-					GameManager.GetInstance().AddAchievement(GameManager.GetInstance().GetLevel(), 0);
+					GameManager.GetInstance().AddAchievement(GameManager.GetInstance().GetLevel(), (int)eAchievements.ACHIEVEMENT_PERFECT_GAME);
 				}
 			}
 		}

@@ -294,7 +294,7 @@ public class PlayerData : MonoBehaviour
         // totalLevelCoinCount is 0, the division gives infinity and the award is given.
         if (!(((collectedCoinCount / (totalLevelCoinCount * 1f)) + 0.005f) < percentCoinCollection))
         {
-            GameManager.GetInstance().AddAchievement(GameManager.GetInstance().GetLevel(), 1);
+            GameManager.GetInstance().AddAchievement(GameManager.GetInstance().GetLevel(), (int)eAchievements.ACHIEVEMENT_ALL_COINS);
         }
     }
 
@@ -303,14 +303,14 @@ public class PlayerData : MonoBehaviour
         playerActionItem = itemType;
         // Item 2 carries two data values and item 3 carries one. Other types leave
         // playerActionItemData unchanged.
-        if ((itemType == 2))
+        if ((itemType == (int)ePickupItems.ITEM_SCALE))
         {
             playerActionItemData[0] = itemData[0];
             playerActionItemData[1] = itemData[1];
         }
         else
         {
-            if ((itemType == 3))
+            if ((itemType == (int)ePickupItems.ITEM_HOVER))
             {
                 playerActionItemData[0] = itemData[0];
             }
@@ -319,7 +319,7 @@ public class PlayerData : MonoBehaviour
 
     public static void RemovePickupItem()
     {
-        playerActionItem = 0;
+        playerActionItem = (int)ePickupItems.ITEM_EMPTY;
         if (currentPickupImage)
         {
             currentPickupImage.StartCoroutine_Auto(currentPickupImage.ScaleOut());
@@ -401,7 +401,7 @@ public class PlayerData : MonoBehaviour
             AddPoints(TURKEY_BONUS_AMOUNT);
             if ((GameManager.GetInstance().GetLevel() == 5))
             {
-                GameManager.GetInstance().AddAchievement(GameManager.GetInstance().GetLevel(), 3);
+                GameManager.GetInstance().AddAchievement(GameManager.GetInstance().GetLevel(), (int)eAchievements.ACHIEVEMENT_OTHER_1);
             }
         }
     }
@@ -455,7 +455,7 @@ public class PlayerData : MonoBehaviour
         SetScore(0);
         nextPinSet = 0;
         SetTimeBonus(0);
-        playerActionItem = 0;
+        playerActionItem = (int)ePickupItems.ITEM_EMPTY;
         runNumber = 0;
         collectedCoinCount = 0;
         totalLevelCoinCount = 0;

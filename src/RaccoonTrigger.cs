@@ -33,7 +33,7 @@ public class RaccoonTrigger : MonoBehaviour
 				
 				// The achievement is granted only on the second entry in level 3.
 				if(level == 3 && PlayerData.raccoonEnterCount == 2)
-					GameManager.GetInstance().AddAchievement(level, 3);
+					GameManager.GetInstance().AddAchievement(level, (int)eAchievements.ACHIEVEMENT_OTHER_1);
 				
 				other.gameObject.transform.position = matchToPosition.position;
 				otherBallScript.StartCoroutine(otherBallScript.scaleToNormal());

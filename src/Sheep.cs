@@ -102,7 +102,7 @@ public class Sheep : MonoBehaviour {
 				// Uses equality, so the achievement is requested only on the hit that brings the
 				// count to exactly five.
 				if (PlayerData.sheepHitCount == 5)
-					GameManager.GetInstance().AddAchievement(curLevel, 4);
+					GameManager.GetInstance().AddAchievement(curLevel, (int)eAchievements.ACHIEVEMENT_OTHER_2);
 			}
 
 			// Wait 5 seconds.
