@@ -409,8 +409,8 @@ public class BowlingBall : MonoBehaviour {
 		
 		tempObj.transform.localPosition = new Vector3(0,0,0);
 		
-		BallHoverParticle ballScript = (BallHoverParticle)tempObj.GetComponent("BallHoverParticle");
-		ballScript.hoverTime = hoverTime;
+		BallHoverParticle hoverScript = (BallHoverParticle)tempObj.GetComponent("BallHoverParticle");
+		hoverScript.hoverTime = hoverTime;
 	}
 	
 	private IEnumerator speedBoost(){

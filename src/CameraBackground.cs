@@ -57,14 +57,14 @@ public class CameraBackground : MonoBehaviour
 		// loop can end before a final frame at alpha 0 and 1.
 		while (fadeAmount < 1f)
 		{
-			float alpha = Mathf.Lerp(1, 0, fadeAmount);
-			Color c = from.color;
-			c.a = alpha;
-			from.color = c;
-			float alpha2 = Mathf.Lerp(0, 1, fadeAmount);
-			Color c2 = to.color;
-			c2.a = alpha2;
-			to.color = c2;
+			float fromAlpha = Mathf.Lerp(1, 0, fadeAmount);
+			Color fromColor = from.color;
+			fromColor.a = fromAlpha;
+			from.color = fromColor;
+			float toAlpha = Mathf.Lerp(0, 1, fadeAmount);
+			Color toColor = to.color;
+			toColor.a = toAlpha;
+			to.color = toColor;
 			fadeAmount += Time.deltaTime * speed;
 			yield return new WaitForEndOfFrame();
 		}

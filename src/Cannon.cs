@@ -232,8 +232,8 @@ public class Cannon : MonoBehaviour
 			
 			// Rotations from before this frame's slerp, used below to detect when movement has
 			// settled.
-			Quaternion baseTemp = barrelTransform.transform.rotation;
-			Quaternion spinTemp = baseTransform.transform.rotation;
+			Quaternion oldBarrelRotation = barrelTransform.transform.rotation;
+			Quaternion oldBaseRotation = baseTransform.transform.rotation;
 			
 			//barrel movement (vertical)
 			float horz = barrelTransform.transform.rotation.eulerAngles.y;
@@ -257,17 +257,17 @@ public class Cannon : MonoBehaviour
 			float dif = 0.06f;
 			// Counts as stopped when every Euler axis moved less than 0.06 degrees this frame.
 			bool barrelStopped = false;
-			if ( Mathf.Abs(baseTemp.eulerAngles.x-barrelTransform.eulerAngles.x) < dif  &&
-				 Mathf.Abs(baseTemp.eulerAngles.y-barrelTransform.eulerAngles.y) < dif  &&
-				 Mathf.Abs(baseTemp.eulerAngles.z-barrelTransform.eulerAngles.z) < dif )
+			if ( Mathf.Abs(oldBarrelRotation.eulerAngles.x-barrelTransform.eulerAngles.x) < dif  &&
+				 Mathf.Abs(oldBarrelRotation.eulerAngles.y-barrelTransform.eulerAngles.y) < dif  &&
+				 Mathf.Abs(oldBarrelRotation.eulerAngles.z-barrelTransform.eulerAngles.z) < dif )
 			{
 				barrelStopped = true;
 			}
 			
 			bool baseStopped = false;
-			if ( Mathf.Abs(spinTemp.eulerAngles.x-baseTransform.eulerAngles.x) < dif  &&
-				 Mathf.Abs(spinTemp.eulerAngles.y-baseTransform.eulerAngles.y) < dif  &&
-				 Mathf.Abs(spinTemp.eulerAngles.z-baseTransform.eulerAngles.z) < dif )
+			if ( Mathf.Abs(oldBaseRotation.eulerAngles.x-baseTransform.eulerAngles.x) < dif  &&
+				 Mathf.Abs(oldBaseRotation.eulerAngles.y-baseTransform.eulerAngles.y) < dif  &&
+				 Mathf.Abs(oldBaseRotation.eulerAngles.z-baseTransform.eulerAngles.z) < dif )
 			{
 				baseStopped = true;
 			}

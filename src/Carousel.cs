@@ -204,12 +204,12 @@ public class Carousel : MonoBehaviour
 		eulerAngles.y = y;
 		rotation.eulerAngles = eulerAngles;
 		transform.rotation = rotation;
-		Vector3 eulerAngles2 = targetRot.eulerAngles;
-		eulerAngles2.y = y;
-		targetRot.eulerAngles = eulerAngles2;
-		Vector3 eulerAngles3 = currentRot.eulerAngles;
-		eulerAngles3.y = y;
-		currentRot.eulerAngles = eulerAngles3;
+		Vector3 targetEulerAngles = targetRot.eulerAngles;
+		targetEulerAngles.y = y;
+		targetRot.eulerAngles = targetEulerAngles;
+		Vector3 currentEulerAngles = currentRot.eulerAngles;
+		currentEulerAngles.y = y;
+		currentRot.eulerAngles = currentEulerAngles;
 	}
 
 	/// <summary>

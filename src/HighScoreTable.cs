@@ -25,9 +25,9 @@ public class HighScoreTable : UnityEngine.MonoBehaviour {
 		ClearScores();
 		localHighScore.SetData(level);
 		// The player's best is read for GameManager's current level, not for the level argument.
-		float _score = GameManager.GetInstance().GetHighScore(GameManager.GetInstance().GetLevel(), convertToTime);
-		yourHighScore = _score.ToString();
-		if (convertToTime) yourHighScore = GameManager.GetTimeFormated(_score);
+		float bestScore = GameManager.GetInstance().GetHighScore(GameManager.GetInstance().GetLevel(), convertToTime);
+		yourHighScore = bestScore.ToString();
+		if (convertToTime) yourHighScore = GameManager.GetTimeFormated(bestScore);
 		return;
 	}
 
@@ -63,12 +63,12 @@ public class HighScoreTable : UnityEngine.MonoBehaviour {
 	public void SetPlayerData(string str) {
 		// Each line of the text is "name<TAB>score"; the position shown is the line number plus
 		// one, and lines without exactly one tab are skipped while still using up a position.
-		string[] _dataArray = str.Split("\n"[0]);
+		string[] lines = str.Split("\n"[0]);
 		int i = 0;
-		while (i < _dataArray.Length) {
-			if (_dataArray[i].Length > 0) {
-				string[] _scoreName = _dataArray[i].Split("\t"[0]);
-				if (_scoreName.Length == 2) AddPlayerScore(System.String.Empty + (i + 1), _scoreName[0], _scoreName[1]);
+		while (i < lines.Length) {
+			if (lines[i].Length > 0) {
+				string[] nameAndScore = lines[i].Split("\t"[0]);
+				if (nameAndScore.Length == 2) AddPlayerScore(System.String.Empty + (i + 1), nameAndScore[0], nameAndScore[1]);
 			}
 			i++;
 		}
@@ -86,9 +86,9 @@ public class HighScoreTable : UnityEngine.MonoBehaviour {
 				// In time mode the stored value is the magic number minus hundredths of a second,
 				// so larger means faster. Converting back gives seconds; for example, magic minus
 				// 9000 turns into 90.
-				float _score = int.Parse(score);
-				float fScore = (GameManager.TIMED_HIGHSCORE_MAGIC_NUMBER - _score) / 100;
-				scores[index] = GameManager.GetTimeFormated(fScore);
+				float storedScore = int.Parse(score);
+				float seconds = (GameManager.TIMED_HIGHSCORE_MAGIC_NUMBER - storedScore) / 100;
+				scores[index] = GameManager.GetTimeFormated(seconds);
 			}
 			index++;
 		}

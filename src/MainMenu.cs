@@ -241,35 +241,35 @@ public class MainMenu : MonoBehaviour {
 			
 			GUILayout.BeginHorizontal();
 			{
-				int width0 = mainStartButtonStyle.normal.background.width;
+				int buttonWidth = mainStartButtonStyle.normal.background.width;
 				
 				// Centres the button inside the 375-wide area. For example, a 200-wide button gets
 				// a 187-pixel left gap after integer division: 187 - 100 = 87.
-				GUILayout.Space (width/2 - width0/2);
+				GUILayout.Space (width/2 - buttonWidth/2);
 				
-				GUIEvent(GUILayout.Button("", mainStartButtonStyle, GUILayout.Width(width0), GUILayout.Height(mainStartButtonStyle.normal.background.height)),
+				GUIEvent(GUILayout.Button("", mainStartButtonStyle, GUILayout.Width(buttonWidth), GUILayout.Height(mainStartButtonStyle.normal.background.height)),
 						(int)eActions.ACTION_VIEW_LEVEL, selectedLevel);
 			}
 			GUILayout.EndHorizontal();
 			
 			GUILayout.BeginHorizontal();
 			{
-				int width0 = mainOptionsButtonStyle.normal.background.width;
+				int buttonWidth = mainOptionsButtonStyle.normal.background.width;
 				
-				GUILayout.Space (width/2 - width0/2);
+				GUILayout.Space (width/2 - buttonWidth/2);
 				
-				GUIEvent(GUILayout.Button("", mainOptionsButtonStyle, GUILayout.Width(width0), GUILayout.Height(mainOptionsButtonStyle.normal.background.height)),
+				GUIEvent(GUILayout.Button("", mainOptionsButtonStyle, GUILayout.Width(buttonWidth), GUILayout.Height(mainOptionsButtonStyle.normal.background.height)),
 						(int)eActions.ACTION_VIEW_OPTIONS,0);
 			}
 			GUILayout.EndHorizontal();
 			
 			GUILayout.BeginHorizontal();
 			{
-				int width0 = mainHelpButtonStyle.normal.background.width;
+				int buttonWidth = mainHelpButtonStyle.normal.background.width;
 				
-				GUILayout.Space (width/2 - width0/2);
+				GUILayout.Space (width/2 - buttonWidth/2);
 				
-				GUIEvent(GUILayout.Button("", mainHelpButtonStyle, GUILayout.Width(width0), GUILayout.Height(mainHelpButtonStyle.normal.background.height)),
+				GUIEvent(GUILayout.Button("", mainHelpButtonStyle, GUILayout.Width(buttonWidth), GUILayout.Height(mainHelpButtonStyle.normal.background.height)),
 						(int)eActions.ACTION_VIEW_HELP,0);
 			}
 			GUILayout.EndHorizontal();
@@ -277,11 +277,11 @@ public class MainMenu : MonoBehaviour {
 			GUILayout.BeginHorizontal();
 			{
 				
-				int width0 = mainAboutButtonStyle.normal.background.width;
+				int buttonWidth = mainAboutButtonStyle.normal.background.width;
 				
-				GUILayout.Space (width/2 - width0/2);
+				GUILayout.Space (width/2 - buttonWidth/2);
 				
-				GUIEvent(GUILayout.Button("", mainAboutButtonStyle, GUILayout.Width(width0), GUILayout.Height(mainAboutButtonStyle.normal.background.height)),
+				GUIEvent(GUILayout.Button("", mainAboutButtonStyle, GUILayout.Width(buttonWidth), GUILayout.Height(mainAboutButtonStyle.normal.background.height)),
 						(int)eActions.ACTION_VIEW_ABOUT,0);
 			}
 			GUILayout.EndHorizontal();
@@ -296,14 +296,14 @@ public class MainMenu : MonoBehaviour {
 	
 	public void LevelSelectedMenu()
 	{
-		int width = playRegButtonStyle.normal.background.width;
-		int height = playRegButtonStyle.normal.background.height;
+		int regularWidth = playRegButtonStyle.normal.background.width;
+		int regularHeight = playRegButtonStyle.normal.background.height;
 		
-		int width2 = playTimedButtonStyle.normal.background.width;
-		int height2 = playTimedButtonStyle.normal.background.height;
+		int timedWidth = playTimedButtonStyle.normal.background.width;
+		int timedHeight = playTimedButtonStyle.normal.background.height;
 		
-		int width0 = mainButtonSytle.normal.background.width;
-		int height0 = mainButtonSytle.normal.background.height;
+		int mainWidth = mainButtonSytle.normal.background.width;
+		int mainHeight = mainButtonSytle.normal.background.height;
 		
 		int posX = levelEffects.GetX ();
 		int posY = levelEffects.GetY ();
@@ -401,7 +401,7 @@ public class MainMenu : MonoBehaviour {
 		GUILayout.EndArea();
 		
 		// Action 4 does not load directly; it starts the fade into the loading bar.
-		GUIEvent(GUI.Button(new Rect(regularBoxX + boxWidth/2 - width/2, regularBoxY + boxHeight - height - titlePaddingY, width, height), "", playRegButtonStyle), (int)eActions.ACTION_LOAD_LEVEL, selectedLevel);
+		GUIEvent(GUI.Button(new Rect(regularBoxX + boxWidth/2 - regularWidth/2, regularBoxY + boxHeight - regularHeight - titlePaddingY, regularWidth, regularHeight), "", playRegButtonStyle), (int)eActions.ACTION_LOAD_LEVEL, selectedLevel);
 		
 		//TimedBox
 		GUI.Box (new Rect (timedBoxX, timedBoxY, boxWidth, boxHeight), "");
@@ -420,7 +420,7 @@ public class MainMenu : MonoBehaviour {
 		
 		GUILayout.EndArea();
 		
-		GUIEvent(GUI.Button(new Rect(timedBoxX + boxWidth/2 - width2/2, timedBoxY + boxHeight - height2 - titlePaddingY, width2, height2), "", playTimedButtonStyle), (int)eActions.ACTION_LOAD_TIMED_LEVEL, selectedLevel);
+		GUIEvent(GUI.Button(new Rect(timedBoxX + boxWidth/2 - timedWidth/2, timedBoxY + boxHeight - timedHeight - titlePaddingY, timedWidth, timedHeight), "", playTimedButtonStyle), (int)eActions.ACTION_LOAD_TIMED_LEVEL, selectedLevel);
 		
 		//Achievements
 		int achievementX = 40;
@@ -443,7 +443,7 @@ public class MainMenu : MonoBehaviour {
 		levelEffects.EndEffects ();
 		
 		//Main Menu Button
-		GUIEvent(GUI.Button(new Rect(posX, posY + levelViewBoxHeight + 10, width0, height0), "", mainButtonSytle), (int)eActions.ACTION_MAIN_MENU_FROM_LEVEL_VIEW,0);
+		GUIEvent(GUI.Button(new Rect(posX, posY + levelViewBoxHeight + 10, mainWidth, mainHeight), "", mainButtonSytle), (int)eActions.ACTION_MAIN_MENU_FROM_LEVEL_VIEW,0);
 	}
 	
 	public void OptionsWindow()

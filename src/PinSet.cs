@@ -33,7 +33,7 @@ public class PinSet : MonoBehaviour
 	
 	public static int PIN_POINTS = 10;
 	public static int PIN_COUNT = 10;
-	public static int STIKE_BONUS = 500;
+	public static int STRIKE_BONUS = 500;
 	
 	public virtual void Start()
 	{
@@ -99,7 +99,7 @@ public class PinSet : MonoBehaviour
 		{
 			// Strikes raise the multiplier; any non-strike resets it.
 			playerData.incScoreMultiplier();
-			PlayerData.AddPoints(STIKE_BONUS);
+			PlayerData.AddPoints(STRIKE_BONUS);
 			// Only frame 9 checks frames 0 to 8 for strikes to award the all-strikes achievement.
 			if (setId == 9)
 			{

@@ -20,7 +20,7 @@ public class PlayerData : MonoBehaviour
 
     public	static int nextPinSet = 0;
 
-    public	static int frameBonusMulitplier = 0;
+    public	static int frameBonusMultiplier = 0;
 
     public	static int TURKEY_BONUS_AMOUNT = 100;
 
@@ -376,19 +376,19 @@ public class PlayerData : MonoBehaviour
 
     public void incScoreMultiplier()
     {
-        ++frameBonusMulitplier;
+        ++frameBonusMultiplier;
     }
 
     public void resetScoreMultiplier()
     {
-        frameBonusMulitplier = 0;
+        frameBonusMultiplier = 0;
     }
 
     public void setFrameBonus(int frame)
     {
         // frame must be in 0 to PIN_SET_COUNT-1. A zero multiplier breaks the turkey streak.
-        frameBonus[frame] = frameBonusMulitplier;
-        if ((frameBonusMulitplier > 0))
+        frameBonus[frame] = frameBonusMultiplier;
+        if ((frameBonusMultiplier > 0))
         {
             ++turkeyCounter;
         }

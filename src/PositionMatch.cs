@@ -37,11 +37,11 @@ public class PositionMatch : MonoBehaviour
 		// With placeOnTerrain on, heightDiff is zero, so this cap only matters when that is off.
 		if (useMaxTerrainDistance)
 		{
-			var terrainHeight2 = LevelTerrain.SampleHeight(@object.transform.position) + offset.y;
-			var heightDiff = this.transform.position.y - terrainHeight2;
+			var terrainHeight = LevelTerrain.SampleHeight(@object.transform.position) + offset.y;
+			var heightDiff = this.transform.position.y - terrainHeight;
 			if (heightDiff > maxTerrainDistance)
 			{
-				var newHeight = terrainHeight2 + maxTerrainDistance;
+				var newHeight = terrainHeight + maxTerrainDistance;
 				var position = this.transform.position;
 				position.y = newHeight;
 				this.transform.position = position;

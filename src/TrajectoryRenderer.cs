@@ -54,7 +54,7 @@ public class TrajectoryRenderer : MonoBehaviour {
 		//update trajectory line
 		//first position is the current position, first direction is the power * the direction - a is for the correct distance/power
 		positions[0] = transform.position;
-		float vel = 0;
+		float timeStep = 0;
 		// Starts along the cannon's forward axis, scaled by the cannon power.
 		var velocity = transform.forward * cannonScript.power;
 		
@@ -65,14 +65,14 @@ public class TrajectoryRenderer : MonoBehaviour {
 		for(var i = 1; i < numVertices; i++){
 			// Time step chosen so that each segment is about segmentScale long; a zero velocity
 			// gives a zero step and no movement.
-			vel = (velocity.sqrMagnitude != 0) ? segmentScale / velocity.magnitude : 0;
-			velocity += Physics.gravity * vel;
+			timeStep = (velocity.sqrMagnitude != 0) ? segmentScale / velocity.magnitude : 0;
+			velocity += Physics.gravity * timeStep;
 			
 			// Only layer 10 is tested, so the marker only lands on that layer.
 			var layerMask = 1 << 10; //do not render on the ground
 			if(showTargetOnTerrain && !onTarget){
 				if(Physics.Raycast(positions[i-1], velocity, segmentScale, layerMask)){
-					targetMarker.transform.position =positions[i-1] + velocity*vel;
+					targetMarker.transform.position =positions[i-1] + velocity*timeStep;
 					//point to the camera
 					var targetVec = targetMarker.transform.position - Camera.main.transform.position;
 					targetMarker.transform.rotation = Quaternion.LookRotation(targetVec);
@@ -84,7 +84,7 @@ public class TrajectoryRenderer : MonoBehaviour {
 					if(dist > 49 && showTargetOnTerrain && showTrajectory)targetMarker.renderer.enabled = true;
 				}
 			}
-			positions[i] = positions[i-1] + velocity*vel;
+			positions[i] = positions[i-1] + velocity*timeStep;
 		}
 		
 		

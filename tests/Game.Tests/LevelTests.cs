@@ -128,7 +128,7 @@ public class LevelTests : GameTest
 		Assert.Equal(10, PlayerData.GetScore());
 		Bowl(1, 10);
 		Seconds(0.5f);
-		Assert.Equal(10 + 100 + PinSet.STIKE_BONUS, PlayerData.GetScore());
+		Assert.Equal(10 + 100 + PinSet.STRIKE_BONUS, PlayerData.GetScore());
 		Assert.True(Shown("Texture [StrikeEffect]"));
 		Assert.Empty(Host.Errors);
 	}
