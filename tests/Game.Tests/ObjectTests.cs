@@ -51,7 +51,7 @@ public class ObjectTests : GameTest
 		Assert.Empty(Host.Errors);
 	}
 
-	// The HoverPlane issue's test: the plane is a TerrainShadow that follows the ball at the terrain height.
+	// The hover plane is a TerrainShadow that follows the ball at the terrain height.
 	[Fact]
 	public void HoverParticleAndPlaneFollowTheBallAndGoAfterTheHoverTime()
 	{
@@ -423,7 +423,7 @@ public class ObjectTests : GameTest
 		Assert.Empty(Host.Errors);
 	}
 
-	// The SplineController issue's test: the running sheep follows its spline to the end, then idles.
+	// The running sheep follows its spline to the end, then idles.
 	[Fact]
 	public void RunningSheepFollowsItsSplineWhenTheBallComesNearThenIdles()
 	{
