@@ -38,23 +38,23 @@ public class HighScoreTable : UnityEngine.MonoBehaviour {
 			SetPlayerData(localHighScore.scoreData);
 			dataSet = true;
 		}
-		UnityEngine.GUILayout.BeginVertical(new UnityEngine.GUILayoutOption[0]);
+		UnityEngine.GUILayout.BeginVertical();
 		int i = 0;
 		while (i < maxCount) {
-			UnityEngine.GUILayout.BeginHorizontal(new UnityEngine.GUILayoutOption[0]);
+			UnityEngine.GUILayout.BeginHorizontal();
 			// Rows whose name is empty are still opened and closed as horizontal groups, so every
 			// row keeps its place in the layout.
 			if (names[i] != System.String.Empty) {
-				UnityEngine.GUILayout.Label(positions[i], new UnityEngine.GUILayoutOption[]{UnityEngine.GUILayout.Width(18)});
-				UnityEngine.GUILayout.Label(names[i], new UnityEngine.GUILayoutOption[]{UnityEngine.GUILayout.Width(96)});
-				UnityEngine.GUILayout.Label(scores[i], new UnityEngine.GUILayoutOption[]{UnityEngine.GUILayout.Width(80)});
+				UnityEngine.GUILayout.Label(positions[i], UnityEngine.GUILayout.Width(18));
+				UnityEngine.GUILayout.Label(names[i], UnityEngine.GUILayout.Width(96));
+				UnityEngine.GUILayout.Label(scores[i], UnityEngine.GUILayout.Width(80));
 			}
 			UnityEngine.GUILayout.EndHorizontal();
 			i++;
 		}
-		UnityEngine.GUILayout.BeginHorizontal(new UnityEngine.GUILayoutOption[0]);
-		UnityEngine.GUILayout.Label(MenuStrings.STR_YOUR_BEST, yourHighScoreStyle, new UnityEngine.GUILayoutOption[]{UnityEngine.GUILayout.Width(118)});
-		UnityEngine.GUILayout.Label(yourHighScore, yourHighScoreStyle, new UnityEngine.GUILayoutOption[]{UnityEngine.GUILayout.Width(75)});
+		UnityEngine.GUILayout.BeginHorizontal();
+		UnityEngine.GUILayout.Label(MenuStrings.STR_YOUR_BEST, yourHighScoreStyle, UnityEngine.GUILayout.Width(118));
+		UnityEngine.GUILayout.Label(yourHighScore, yourHighScoreStyle, UnityEngine.GUILayout.Width(75));
 		UnityEngine.GUILayout.EndHorizontal();
 		UnityEngine.GUILayout.EndVertical();
 		return;
@@ -63,11 +63,11 @@ public class HighScoreTable : UnityEngine.MonoBehaviour {
 	public void SetPlayerData(string str) {
 		// Each line of the text is "name<TAB>score"; the position shown is the line number plus
 		// one, and lines without exactly one tab are skipped while still using up a position.
-		string[] lines = str.Split("\n"[0]);
+		string[] lines = str.Split('\n');
 		int i = 0;
 		while (i < lines.Length) {
 			if (lines[i].Length > 0) {
-				string[] nameAndScore = lines[i].Split("\t"[0]);
+				string[] nameAndScore = lines[i].Split('\t');
 				if (nameAndScore.Length == 2) AddPlayerScore(System.String.Empty + (i + 1), nameAndScore[0], nameAndScore[1]);
 			}
 			i++;
